@@ -1,0 +1,8 @@
+namespace AED_WN_CSharp
+{
+    public struct WNIndexing
+    {
+        public int Key;
+        public string Value;
+    }
+}

@@ -1,0 +1,6 @@
+using Windows.UI.Xaml.Controls;
+using AED.Store;
+
+namespace Callisto
+{
+}

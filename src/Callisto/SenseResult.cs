@@ -1,0 +1,15 @@
+using AED;
+using AED.Store;
+using AED.Converter;
+using AED.RESTService;
+using AED.RESTService_Model;
+using Windows.Storage;
+using Windows.UI;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Documents;
+using Windows.UI.Xaml.Media;
+
+namespace Callisto
+{
+}

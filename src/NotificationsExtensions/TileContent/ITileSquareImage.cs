@@ -1,0 +1,7 @@
+namespace NotificationsExtensions.TileContent
+{
+    public interface ITileSquareImage : ISquareTileNotificationContent
+    {
+        INotificationContentImage Image { get; }
+    }
+}
