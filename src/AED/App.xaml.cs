@@ -7,7 +7,7 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
 using System.Threading.Tasks;
-using Windows.Media.Speech.Synthesis;
+using Windows.Media.SpeechSynthesis;
 using Windows.Storage.Streams;
 using System.Collections.Generic;
 using Windows.UI.Xaml.Data;
@@ -43,6 +43,10 @@ namespace AED
         public static event Activated_FromSearchPane Activated_FromSearchPaneEvent;
         public static string searchPaneString = "";
 
+        public static Constants.Device DeviceFamily = Enum.TryParse(Windows.System.Profile.AnalyticsInfo.VersionInfo.DeviceFamily.Replace("Windows.", ""), out Constants.Device device) ? device : Constants.Device.Other;
+        public static TruePage currentTruePage = TruePage.Start;
+        public static bool isClickedSomething = false;
+
         public static Windows.UI.Xaml.Controls.MediaElement mediaElement;
 
 #pragma warning disable 419
@@ -74,7 +78,7 @@ namespace AED
             mediaElement = new Windows.UI.Xaml.Controls.MediaElement();
         }
 
-        private void App_UnhandledException(object sender, UnhandledExceptionEventArgs e)
+        private void App_UnhandledException(object sender, Windows.UI.Xaml.UnhandledExceptionEventArgs e)
         {
             LittleWatson.ReportException(e.Exception, "Unhandle Exception");
         }
@@ -145,7 +149,7 @@ namespace AED
                 {
                     if (!rootFrame.Navigate(typeof(GettingStartedPage), Arguments))
                     {
-                        throw new Exception("Failed to create initial page (InfoPage)");
+                        throw new Exception("Failed to create initial page (GettingStartedPage)");
                     }
                 }
                 else
@@ -166,6 +170,7 @@ namespace AED
 
             // Ensure the current window is active
             Window.Current.Activate();
+            LittleWatson.CheckForPreviousException();
         }
 
         /// <summary>
@@ -187,5 +192,14 @@ namespace AED
 
             return false; // it already exists or fails catastrophically
         }
+    }
+
+    /// <summary>The page MainPage returns from: Start before anything was opened, Main after a word.</summary>
+    public enum TruePage { Start, Main }
+
+    public static class Constants
+    {
+        /// <summary>Device families as AnalyticsInfo.VersionInfo.DeviceFamily names them ("Windows.IoT" ...).</summary>
+        public enum Device { Desktop, Mobile, IoT, Xbox, Team, Holographic, Other }
     }
 }

@@ -143,6 +143,7 @@ namespace AED
 
 		private void doneBttn_Click(object sender, RoutedEventArgs e)
 		{
+			Window.Current.CoreWindow.KeyDown -= CoreWindow_KeyDown; // else Esc on the next page comes back here
 			if(this.Frame.CanGoBack)
 			{
 				this.Frame.GoBack();

@@ -14,15 +14,14 @@ using Windows.UI.Core;
 using Windows.Storage;
 using Windows.Storage.Streams;
 using AED_WN_CSharp;
-using AED_WN_CSharp.AEDWNAdapter;
+using static AED_WN_CSharp.AEDWNAdapter;
 using Microsoft.Advertising.WinRT.UI;
 using NotificationsExtensions.TileContent;
 using Windows.UI.Notifications;
-using Callisto.Controls;
 using Windows.UI;
 using System.Net.NetworkInformation;
 using Windows.ApplicationModel.DataTransfer;
-using Windows.ApplicationModel.Store;
+using AED.Store;
 using Windows.UI.Xaml.Media.Imaging;
 using Windows.Media.SpeechSynthesis;
 

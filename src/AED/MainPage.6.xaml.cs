@@ -7,7 +7,6 @@ using Windows.ApplicationModel.Core;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.ApplicationModel.Resources;
 using Windows.ApplicationModel.Search;
-using Windows.ApplicationModel.Store;
 using Windows.Foundation;
 using Windows.Foundation.Diagnostics;
 using Windows.Media.SpeechSynthesis;
@@ -26,14 +25,12 @@ using Windows.UI.Xaml.Documents;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Navigation;
-using AED.Converter;
 using AED.Store;
 using AED_WN_CSharp;
 using NotificationsExtensions.TileContent;
 using NotificationsExtensions.ToastContent;
 using System.Net.Http;
 using System.Xml.Serialization;
-using AED.RemoteService;
 // The Blank Page item template is documented at http://go.microsoft.com/fwlink/?LinkId=402352&clcid=0x804
 
 namespace AED

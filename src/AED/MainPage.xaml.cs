@@ -11,6 +11,7 @@ using Windows.Media.SpeechSynthesis;
 using Windows.UI;
 using Windows.UI.ApplicationSettings;
 using Windows.UI.Core;
+using Windows.UI.Popups;
 using Windows.UI.ViewManagement;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
@@ -304,7 +305,7 @@ namespace AED
 
         private async void App_Activated_FromSearchPaneEvent()
         {
-            if (App.isAppActivated_FromSearchPane)
+            if (App.isSearchPaneActivated)
             {
 
                 var size = Window.Current.Bounds.Width * Window.Current.Bounds.Height; //  validate the application is minimised and prolongruning in background
@@ -318,7 +319,7 @@ namespace AED
                     if (!SearchActivated) SearchActivated = true;
                     return;
                 }
-                isAppActivated_FromSearchPane = false;
+                App.isSearchPaneActivated = false;
             }
 
         }
@@ -363,7 +364,7 @@ namespace AED
             {
                 if (NavigationParam[0] == "pane")
                 {
-                    App.queryText = NavigationParam[1];
+                    App.searchPaneString = NavigationParam[1];
                     fillAndActivatedFromSearchPane();
 
                 }
@@ -371,7 +372,7 @@ namespace AED
                 {
                     resetTheVariableForTappedWordAddress();
 
-                    App.queryText = NavigationParam[1];
+                    App.searchPaneString = NavigationParam[1];
                     ListViewItem item = sideTileWord;
                     if (item != null)
                     {

@@ -10,7 +10,6 @@ using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Media.Imaging;
 using AED_WN_CSharp;
 using Callisto;
-using Callisto.Controls;
 using System.ComponentModel;
 using Windows.UI.Text;
 

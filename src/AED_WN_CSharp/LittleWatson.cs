@@ -9,7 +9,6 @@
 using System;
 using System.Diagnostics;
 using Windows.Storage;
-using AED.MainDictionary;
 using Windows.UI.Popups;
 using Windows.System;
 using Windows.UI.Core;
@@ -48,8 +47,9 @@ namespace AED_WN_CSharp
                 // body turns them back into line breaks.
                 errormessage = new ErrorMessageInfo { Usermessage = extra, Info = ex.Message, Exception = ex.Message, ExceptionDetail = ex.StackTrace, Word = AED.MainDictionary.AEDWnAdapter.watsonWord, DeviceInfo = SystemInformation.Dump(false).Replace(Environment.NewLine, "!@#") };
                 // .Result blocks until the save completes, so the report is written before the
-                // caller continues; any failure is swallowed, so reporting never throws.
-                bool result = Win8StorageHelper.SaveData(filename, folder, errormessage).Result;
+                // caller continues (the save runs off the UI thread, whose context it would otherwise
+                // wait for); any failure is swallowed, so reporting never throws.
+                bool result = System.Threading.Tasks.Task.Run(() => Win8StorageHelper.SaveData(filename, folder, errormessage)).Result;
             }
             catch (Exception) { }
         }

@@ -1,8 +1,5 @@
 using AED;
 using AED.Store;
-using AED.Converter;
-using AED.RESTService;
-using AED.RESTService_Model;
 using Windows.Storage;
 using Windows.UI;
 using Windows.UI.Xaml;
