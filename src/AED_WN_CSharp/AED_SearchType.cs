@@ -31,7 +31,7 @@ namespace AED_WN_CSharp
         public List<string> SymbolList = new List<string> { "SN", "AN", "HP", "CO", "HP", "HL", "MR", "ET", "CT", "DM", "DT", "PT", "AT", "DF", "VF" };
         public List<string> SymbolEqList = new List<string> { "=", "≠", "\uE098", "\uE097", "\uE099", "\uE098", "\uE099", "\uE098", "\uE099", "\uE098", "\uE099", "\uE097", "\uE097", "\uE097", "\uE097" };
 
-        public string nonbreakingspace = "\u00A0"; // NBSP is U+00A0
+        public const string nonbreakingspace = "\u00A0"; // NBSP is U+00A0
 
         public AED_SearchType()
         {
@@ -146,6 +146,7 @@ namespace AED_WN_CSharp
             traceAdjAntList = new List<TraceAdjAnt>();
             printSnsList = new List<SynsetOutputData>();
             traceNominsList = new List<TraceNomins>();
+            classificationList = new List<ClassificationData>();
             verbFramesLists = new List<VerbFrames>();
         }
     }

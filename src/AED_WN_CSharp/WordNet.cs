@@ -11,7 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static AED_SearchType_Static.AED_Searchtype;
+using static AED_WN_CSharp.AED_SearchType;
 using static wnglobal_stat.wnglobal;
 
 namespace AED_WN_CSharp
