@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using Windows.System.Threading;
 using System.Threading;
+using ThreadPool = Windows.System.Threading.ThreadPool;
 using System.IO;
 using Windows.UI.Xaml;
 using Windows.ApplicationModel.Core;

@@ -54,6 +54,7 @@ namespace AED
 
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
+            NavigationParam = App.isSearchPaneActivated ? new[] { "pane", App.searchPaneString } : null;
         }
 
         protected override void OnNavigatingFrom(NavigatingCancelEventArgs e)
@@ -203,6 +204,7 @@ namespace AED
 
         private async void Dictionary_SearchString_CompletedEvent(AsyncStatus status)
         {
+            onSynthesizeStatus(null, status); // fills searchList from App.Dictionary.SenseResult
         }
 
 
@@ -273,7 +275,7 @@ namespace AED
 
         #region Definition page
 
-        private void ShowHideProgressBar(Visibility visibility)
+        private void ShowHideProgressBar(Visibility visibility = Visibility.Visible)
         {
             if (visibility == Visibility.Visible)
             {
@@ -517,13 +519,37 @@ namespace AED
                 {
                     if (((TextBlock)sender).SelectedText.Length > 0)
                     {
-                        await Task.Run(() =>
+                        await Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
                             {
                                 searchTextBox.Text = ((TextBlock)sender).SelectedText;
                             });
                     }
                 }
             }
+        }
+
+        int resultCount; // the commands DefinitionPopup offered
+        WordPopup DefinitionPopup;
+
+        /// <summary>The menu over a definition tapped by touch: "Search" puts the text selected there in the search box.</summary>
+        class WordPopup
+        {
+            public bool IsOpen;
+            MainPage page;
+            public WordPopup(MainPage page) { this.page = page; }
+
+            public IAsyncOperation<Windows.UI.Popups.IUICommand> ShowAt(TextBlock textBlock, Point point)
+            {
+                string text = textBlock.SelectedText.Trim();
+                Windows.UI.Popups.PopupMenu menu = new Windows.UI.Popups.PopupMenu();
+                if (text.Length > 0)
+                    menu.Commands.Add(new Windows.UI.Popups.UICommand("Search \"" + text + "\"", command => page.searchTextBox.Text = text));
+                page.resultCount = menu.Commands.Count;
+                IsOpen = page.resultCount > 0;
+                return IsOpen ? menu.ShowAsync(textBlock.TransformToVisual(null).TransformPoint(point)) : Task.FromResult<Windows.UI.Popups.IUICommand>(null).AsAsyncOperation();
+            }
+
+            public void Close() { IsOpen = false; }
         }
 
         private async void SelectableTextBlock_Tapped(object sender, TappedRoutedEventArgs e)

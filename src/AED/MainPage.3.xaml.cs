@@ -29,6 +29,13 @@ namespace AED
 {
     public sealed partial class MainPage : Page
     {
+        AdControl horizontalAds, verticalAds;
+        bool isNoAdsLicActive, purchased;
+        bool isAdsEnabled { get { return !isNoAdsLicActive && !purchased; } }
+        int horizontalAdsEnableTime, verticalAdsEnableTime;
+        List<SenseCondenseModel> historyList;
+        object selectedRecentFavItem = -1;
+
         private void enableHorizontalAds()
         {
             SquareAdsWhiteSpace.Height = new GridLength(20);
@@ -327,12 +334,13 @@ namespace AED
         async private void RecentFavoriteList_ItemClick(object sender, ItemClickEventArgs e)
         {
             ListViewItem recentFavClicked = (ListViewItem)((ListView)sender).ItemContainerGenerator.ContainerFromItem(e.ClickedItem);
+            recentFavClicked.Tag = e.ClickedItem; // the word, so a second tap on it does not look it up again
 
             if (((ListViewItem)recentFavClicked).Tag != selectedRecentFavItem)
             {
                 ShowHideProgressBar(Visibility.Visible);
 
-                int num = listShowRows(0, 1);
+                int num = ((ListView)sender).Items.Count;
                 if (num == 0)
                 {
                     return;
@@ -342,22 +350,20 @@ namespace AED
                 {
                     favList.SelectedIndex = -1;
 
-                    ListViewItem pressedItem = (ListViewItem)recentList.ItemContainerGenerator.ContainerFromIndex(recentList.SelectedIndex);
+                    ListViewItem pressedItem = recentFavClicked;
                     ((ListViewItem)pressedItem).Opacity = 1;
-                    RecentFavoriteList_PointerEntered(pressedItem, null);
                     selectedRecentFavItem = pressedItem.Tag;
                 }
                 else
                 {
                     recentList.SelectedIndex = -1;
 
-                    ListViewItem pressedItem = (ListViewItem)favList.ItemContainerGenerator.ContainerFromIndex(favList.SelectedIndex);
+                    ListViewItem pressedItem = recentFavClicked;
                     ((ListViewItem)pressedItem).Opacity = 1;
-                    RecentFavoriteList_PointerEntered(pressedItem, null);
                     selectedRecentFavItem = pressedItem.Tag;
                 }
 
-                String searchWord = (String)(((ListViewItem)recentFavClicked).Content as StackPanel).Tag;
+                String searchWord = (String)e.ClickedItem;
                 searchTextBox.Text = searchWord;
 
                 SenseCondenseModel senseCondense = new SenseCondenseModel();
@@ -369,7 +375,7 @@ namespace AED
                 senseCondense.PronunUS = "";
                 senseCondense.PronunUK = "";
 
-                await getSenseResultFromSearch(senseCondense);
+                getSenseResultFromSearch(senseCondense);
                 updateLiveTile();
             }
         }
@@ -499,12 +505,12 @@ namespace AED
                     foreach (recentClass nextClass in delClassList)
                     {
                         int delIndex = nextClass.backHalfIndex - nextClass.backHalfValBefore;
-                        App.Dictionary.recentListStore.Remove_List(delIndex);
+                        App.Dictionary.recentListStore.Remove_List(App.Dictionary.recentListStore.WordList[delIndex], delIndex);
                     }
                     break;
                 case "recentRemoveAll":
                     currentList = recentList;
-                    App.Dictionary.recentListStore.ClearAll();
+                    App.Dictionary.recentListStore.Remove_All_List();
                     break;
                 case "favRemoveCurrent":
                     currentList = favList;
@@ -521,7 +527,7 @@ namespace AED
 
                     for (int i = 0; i < emailSourceL.Count; i++)
                     {
-                        App.Dictionary.favListStore.Remove_List(emailSourceL[i]);
+                        App.Dictionary.favListStore.Remove_List(emailSourceL[i], -1);
                     }
 
 
@@ -529,13 +535,13 @@ namespace AED
                     break;
                 case "favRemoveAll":
                     currentList = favList;
-                    App.Dictionary.favListStore.ClearAll();
+                    App.Dictionary.favListStore.Remove_All_List();
                     updateLiveTile();
                     break;
                 default:
                     return;
             }
-
+            (currentList == recentList ? App.Dictionary.recentListStore : App.Dictionary.favListStore).Save_List();
             Update_RecentFavoriteButton_State(currentList == recentList ? RecentFavorite.Recent : RecentFavorite.Favorite);
         }
 

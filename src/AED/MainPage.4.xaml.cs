@@ -16,6 +16,17 @@ namespace AED
 {
     public sealed partial class MainPage : Page
     {
+        /// <summary>Shows today's word from vocab.bin and the three before it (read again once a day).</summary>
+        private void Update_Today()
+        {
+            if (App.Today.Generate_TodaysWord())
+            {
+                TodayWordText.Text = App.Today.TodayWord;
+                TodayDefText.Text = App.Today.TodayDef;
+                TodayWordListBox.ItemsSource = App.Today.TodayList;
+            }
+        }
+
         private void TodayWordListBox_Tapped(object sender, TappedRoutedEventArgs e)
         {
             if (TodayWordListBox.SelectedItem == null)

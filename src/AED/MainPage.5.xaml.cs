@@ -89,6 +89,28 @@ namespace AED
             }
         }
 
+        private class recentClass
+        {
+            public int frontHalfIndex, backHalfIndex, frontHalfValBefore, backHalfValBefore;
+
+            public recentClass(int index, int valBefore)
+            {
+                this.frontHalfIndex = this.backHalfIndex = index;
+                this.frontHalfValBefore = this.backHalfValBefore = valBefore;
+            }
+
+            // both order the list top first: deleted in that order, an item has moved up by the selected items above it
+            public static int SortUp(recentClass rec1, recentClass rec2)
+            {
+                return rec1.frontHalfIndex.CompareTo(rec2.frontHalfIndex);
+            }
+
+            public static int SortDown(recentClass rec1, recentClass rec2)
+            {
+                return rec1.backHalfIndex.CompareTo(rec2.backHalfIndex);
+            }
+        }
+
         private async void addRecentList(string currentWord, string definition)
         {
             await this.Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>

@@ -70,6 +70,23 @@ namespace AED
             PasteButton.IsEnabled = false;
         }
 
+        const string NOADS_PID = "AED_RM3";
+        SpeechSynthesizer synthesizer_us, synthesizer_uk;
+        IAsyncOperation<SpeechSynthesisStream> synthesizer;
+        bool us_voice_found, uk_voice_found;
+
+        /// <summary>Asks the store whether the no-ads product is owned; isNoAdsLicActive keeps the answer.</summary>
+        bool Get_NoAdsLicenseStatus()
+        {
+            return isNoAdsLicActive = Store.CurrentApp.GetUserCollectionAsync(NOADS_PID).Result.Products.ContainsKey(NOADS_PID);
+        }
+
+        void mediaElement_CurrentStateChanged(object sender, RoutedEventArgs e)
+        {
+            speechLoading = App.mediaElement.CurrentState == MediaElementState.Opening;
+            ShowHideProgressBar(speechLoading ? Visibility.Visible : Visibility.Collapsed);
+        }
+
         async void Store_Checker()
         {
             try

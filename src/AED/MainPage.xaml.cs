@@ -37,10 +37,20 @@ namespace AED
         int historyListPosition = -1;
         bool clipboardIni = true;
         Run[] pronunTBs = new Run[3];
+        Grid[] FirstColumnGrids;
+        TextBlock[] FirstColumnTabText, FirstColumnTabSymbol;
+        static first_column current_first_col = first_column.search;
+        string[] NavigationParam; // {"pane", query} when the search pane opened the app
+        Thickness relatedOriMargin;
+        bool SearchActivated, command, inputpane_showed, isUIInProgress, isUsingSearchPane, lastSnapped, windowsSnapped, isSearchTextBoxInFocus, updatingPage, speechLoading;
+        SenseCondenseModel currentSense;
+        AED_WN_CSharp.AEDWNAdapter.SearchList currentWordTitle = new AED_WN_CSharp.AEDWNAdapter.SearchList();
+        Render current_selected_render;
         public MainPage()
         {
             this.InitializeComponent();
             this.NavigationCacheMode = NavigationCacheMode.Required;
+            DefinitionPopup = new WordPopup(this);
 
             //Change Grid Element Transition Effect
             for (int i = 0; i < favList.ItemContainerTransitions.Count; i++)
@@ -57,7 +67,7 @@ namespace AED
 
             //Set orientation code
             Windows.Graphics.Display.DisplayInformation dinfo = Windows.Graphics.Display.DisplayInformation.GetForCurrentView();
-            dinfo.OrientationChanged += (Windows.Graphics.Display.DisplayInformation d, object e) => { Update_Orientation(); };
+            dinfo.OrientationChanged += CurrentOnOrientationChanged;
             Update_Orientation();
 
             //handle windows size changed when rendering size is small
@@ -124,7 +134,7 @@ namespace AED
             pronunTBs[1] = PronunUS_TB;
             pronunTBs[2] = PronunUK_TB;
 
-            App.Dictionary.addToListStore += Dictionary_addToListStore;
+            App.Dictionary.addToListStore += addRecentList;
 
             Update_Today();
             Get_NoAdsLicenseStatus();
@@ -255,54 +265,6 @@ namespace AED
         }
 
 
-        private async void Dictionary_addToListStore(string currentWord, string definition)
-        {
-
-            var listitem = new AddedWordsItem() { word = currentWord, meanings = definition };
-            if (recentListStore.WordList.Contains(listitem)) recentListStore.WordList.Remove(listitem); //delete old list item
-            recentListStore.WordList.Insert(0, listitem);
-            if (recentListStore.WordList.Count > 10) recentListStore.WordList.Remove(recentListStore.WordList[10]);
-            recentListStore.save();
-
-            await TodayCom.update_TodayInfo(OnComplete: new TodayCom.runAfter(Update_TodayWord_TodayCom));
-
-            string nowString = Search_Bar.Text;
-            int length = nowString.Length;
-            int pos = searchTextBox.SelectionStart;
-            if (length == searchTextBox.SelectionStart && (length == 0 || (length > 0 && nowString[length - 1] != ' ')))
-            {
-                searchList.SelectedIndex = 0;
-                int listpos = currentWord.IndexOf(' ');
-                for (int i = 0; i <= length; i++)
-                {
-                    if (searchList.SelectedIndex == searchList.Items.Count - 1)
-                    {
-                        isFreshSearchListPosition = false;
-                    }
-
-                    if (i > nowString.Length)
-                    {
-
-                        if (i == currentWord.Length) Search_Result(currentWord, directDisplay: true);
-
-                        if (!(listpos > 0 && i < listpos) && i <= currentWord.Length)
-                        {
-                            if (currentWord.Substring(0, i) == searchList.SelectedItem.ToString())
-                            {
-                                try
-                                {
-                                    Search_Bar.Text = currentWord.Substring(0, i);
-                                    searchTextBox.SelectionStart = pos;
-                                    searchList.SelectedIndex++;
-                                }
-                                catch (Exception ee) { }
-                            }
-                        }
-                    }
-                }
-            }
-        }
-
         private async void App_Activated_FromSearchPaneEvent()
         {
             if (App.isSearchPaneActivated)
@@ -312,7 +274,7 @@ namespace AED
                 if (inputpane_showed || isApplicationWindowActive
                || (size == 0 && !isApplicationWindowActive))
                 {
-                    fillAndActivatedFromSearchPane(); ;
+                    onSearchPaneActivated();
                 }
                 else
                 {
@@ -331,7 +293,7 @@ namespace AED
         {
 
             isUsingSearchPane = true;
-            await fixSearchPaneQueryProblem(args);
+            onQuerySubmitted(sender, args);
             isUsingSearchPane = false;
         }
 
@@ -365,29 +327,22 @@ namespace AED
                 if (NavigationParam[0] == "pane")
                 {
                     App.searchPaneString = NavigationParam[1];
-                    fillAndActivatedFromSearchPane();
+                    onSearchPaneActivated();
 
                 }
                 else if (NavigationParam[0] == "tapTile")
                 {
-                    resetTheVariableForTappedWordAddress();
-
                     App.searchPaneString = NavigationParam[1];
-                    ListViewItem item = sideTileWord;
-                    if (item != null)
-                    {
-
-                        searchList.SelectedIndex = 0;
-                    }
+                    searchList.SelectedIndex = 0;
                     activate_frist_column(searchTabSymbol, null);
-                    fill_The_Search_Bar(NavigationParam[1]);
+                    await Update_SearchText_SearchList(NavigationParam[1]);
 
                 }
                 else
                 {
-                    if (Updatable_Session_NavigationParam != null)
+                    if (NavigationParam != null)
                     {
-                        int pos = firstColumnArr.ToList().IndexOf(Updatable_Session_NavigationParam[0]);
+                        int pos = firstColumnArr.ToList().IndexOf(NavigationParam[0]);
                         if (pos > -1)
                         {
                             TextBlock blank = new TextBlock();
@@ -415,9 +370,9 @@ namespace AED
                 if (!App.isClickedSomething)
                 {
                     App.isClickedSomething = true;
-                    await App.Dictionary.forOrdinarySearch(Search_Bar.Text);
-                    App.Dictionary.showLastClickedWordDefination();
-                    fillPronunBlock(App.Dictionary.WordPronun);
+                    await App.Dictionary.SearchSense(searchTextBox.Text);
+                    App.Dictionary.RenderDefinitionList(App.Dictionary.renderWord, false);
+                    Set_Pronunciation(App.Dictionary.renderWord);
                 }
             }
             if (App.currentTruePage == TruePage.Main)
@@ -445,7 +400,7 @@ namespace AED
 
         private async Task Update_SearchText_SearchList(string searchString)
         {
-            await searchTextBox_TextChanged(isFromVoice: true);
+            searchTextBox.Text = searchString;
             if (searchTextBox.Text.Equals(searchString, StringComparison.OrdinalIgnoreCase)) command = false;
         }
         private void Update_Orientation()
@@ -463,7 +418,7 @@ namespace AED
 
         private void Register_AboutPage()
         {
-            SettingsPane.GetForCurrentView().CommandsRequested += (SettingsPane settingsPane, SettingsPaneCommandsRequestedEventArgs eventArgs) => { UICommandInvokedHandler handler = new UICommandInvokedHandler(onSettingsCommand); SettingsCommand aboutCommand = new SettingsCommand("AboutId", "About", handler); eventArgs.Request.ApplicationCommands.Add(aboutCommand); };
+            SettingsPane.GetForCurrentView().CommandsRequested += onSettingsRequest;
         }
 
         private void onSettingsCommand(Windows.UI.Popups.IUICommand command)
@@ -478,7 +433,7 @@ namespace AED
             aboutPopup.Height = optionsPage.Height;
 
             aboutPopup.Closed += (d, e) => { AEDAdVerticalBannerGrid.Visibility = Visibility.Visible; };
-            Window.Current.Activated += (sender, e) => { if (e.WindowActivationState == CoreWindowActivationState.Deactivated) aboutPopup.IsOpen = false; };
+            Window.Current.Activated += windowActivated;
 
 
             aboutPopup.Child = optionsPage;
