@@ -146,11 +146,13 @@ namespace AED_WN_CSharp
             return o;
         }
 
+        // The entry's depth is its level in the tree, 1 for a synset pointed to directly, also when
+        // the trace does not recurse (depth 0).
         private static void add(List<TracePtrs> list, string prefix, SynsetOutputData o, int depth)
         {
             TracePtrs t = new TracePtrs { prefix = prefix };
             t.synset_output_data.Add(o);
-            t.depth.Add(depth);
+            t.depth.Add(Math.Max(depth, 1));
             list.Add(t);
         }
 
