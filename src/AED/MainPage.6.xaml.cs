@@ -78,7 +78,7 @@ namespace AED
         /// <summary>Asks the store whether the no-ads product is owned; isNoAdsLicActive keeps the answer.</summary>
         bool Get_NoAdsLicenseStatus()
         {
-            return isNoAdsLicActive = Store.CurrentApp.GetUserCollectionAsync(NOADS_PID).Result.Products.ContainsKey(NOADS_PID);
+            return isNoAdsLicActive = CurrentApp.GetUserCollectionAsync(NOADS_PID).Result.Products.ContainsKey(NOADS_PID);
         }
 
         void mediaElement_CurrentStateChanged(object sender, RoutedEventArgs e)
