@@ -406,6 +406,10 @@ namespace AED_WN_CSharp
                             case DERIVATION:
                                 tracenomins(s, info.traceNominsList);
                                 break;
+                            case OVERVIEW:  // the sense's synset with its gloss
+                                info.printSnsList.Add(output(s));
+                                info.printSnsList[0].definition = s.defn;
+                                break;
                             case CLASSIFICATION:
                             case CLASS:
                                 traceclassif(s, search, info.classificationList);
