@@ -64,15 +64,13 @@ namespace AED_WN_CSharp
             List<SearchList> result = new List<SearchList>();
             tiers = new List<int>();
             string key = (caseSensitive ? text : text.ToLower()).Replace(' ', '_');
-            List<string> prefixed = new List<string>();
+            List<string> prefixed = new List<string>(), bases = new List<string>();
             lock (indexStreams)
             {
                 for (int pos = 1; pos <= 4; pos++)
                 {
-                    long offset;
-                    binsrch.bin_search(key, indexStreams[pos], out offset);
                     int found = 0;
-                    foreach (string line in ReadLines(indexStreams[pos], offset))
+                    foreach (string line in ReadLines(indexStreams[pos], Seek(indexStreams[pos], key)))
                     {
                         string entry = line.Substring(0, line.IndexOf(' '));
                         if (string.CompareOrdinal(entry, key) < 0)
@@ -82,11 +80,11 @@ namespace AED_WN_CSharp
                         prefixed.Add(entry);
                     }
                 }
+                // morph keeps its state between calls, so lookups must not interleave
+                for (int pos = 1; pos <= 4; pos++)
+                    for (string form = morph.morphstr(key, pos); !string.IsNullOrEmpty(form); form = morph.morphstr(null, pos))
+                        bases.Add(form);
             }
-            List<string> bases = new List<string>();
-            for (int pos = 1; pos <= 4; pos++)
-                for (string form = morph.morphstr(key, pos); !string.IsNullOrEmpty(form); form = morph.morphstr(null, pos))
-                    bases.Add(form);
             foreach (string entry in prefixed.Where(e => e == key).Take(1))
                 Add(result, tiers, entry, entry, 0);
             foreach (string form in bases.Distinct().Where(f => f != key))
@@ -106,6 +104,25 @@ namespace AED_WN_CSharp
             entry = entry.Replace('_', ' ');
             result.Add(new SearchList { queryWord = query.Replace('_', ' '), searchWord = entry, presentWord = entry });
             tiers.Add(tier);
+        }
+
+        /// <summary>
+        /// Binary search of a sorted index file: an offset whose line is the last one before key
+        /// (or a licence line, which starts with spaces) or the first one not before it.
+        /// </summary>
+        static long Seek(Stream fs, string key)
+        {
+            long beg = 0, end = fs.Length;
+            while (end - beg > 1)
+            {
+                long mid = (beg + end) / 2;
+                string line = ReadLines(fs, mid).FirstOrDefault();
+                if (line != null && string.CompareOrdinal(line.Substring(0, line.IndexOf(' ')), key) >= 0)
+                    end = mid;
+                else
+                    beg = mid;
+            }
+            return beg;
         }
 
         /// <summary>
@@ -137,7 +154,8 @@ namespace AED_WN_CSharp
                 string irregular = null;
                 if (Search.is_defined(form, pos) == 0)
                 {
-                    form = irregular = morph.morphstr(key, pos);
+                    lock (indexStreams)
+                        form = irregular = morph.morphstr(key, pos);
                     if (string.IsNullOrEmpty(form))
                         continue;
                 }

@@ -35,6 +35,7 @@ public class AdapterTests
     [InlineData("mice", "mice", "mouse", 1)]    // irregular plural: exception list
     [InlineData("barking", "barking", "bark", 1)] // regular inflection: suffix rule
     [InlineData("hot d", "hot dog", "hot dog", 2)] // prefix, across a space
+    [InlineData("'tw", "'tween", "'tween", 2)]  // before the first entry of index.adv
     public void SuggestionsPutTheBestMatchFirst(string typed, string query, string entry, int tier)
     {
         var list = adapter.getSearchSuggestion(typed, false, 10, out List<int> tiers);
