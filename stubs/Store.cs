@@ -1,4 +1,4 @@
-// Stands in for the app's store layer (namespace AED.Store, not in the sources): purchases and the
+// Stands in for the Windows Store purchase service, reached through AED.Store.CurrentApp: purchases and the
 // user's collection as MainPage asks for them. Nothing is ever bought or owned, so ads stay on.
 using System.Collections.Generic;
 using System.Threading.Tasks;

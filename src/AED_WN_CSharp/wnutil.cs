@@ -11,7 +11,7 @@ namespace AED_WN_CSharp
         /// </summary>
         public static Task<Stream> fopen(string name)
         {
-            string dir = Path.Combine(AppContext.BaseDirectory).TrimEnd('/', '\\');
+            string dir = AppContext.BaseDirectory.TrimEnd('/', '\\');
             return Task.FromResult<Stream>(File.OpenRead(dir + WordNet.DICTDIR + name));
         }
 
