@@ -5,10 +5,10 @@ namespace AED_WN_CSharp
     /// </summary>
     public static class Constants
     {
-        public const int NOUN_POS = 1;
-        public const int VERB_POS = 2;
-        public const int ADJ_POS = 3;
-        public const int ADV_POS = 4;
+        public const int NOUN_POS = WordNet.NOUN;
+        public const int VERB_POS = WordNet.VERB;
+        public const int ADJ_POS = WordNet.ADJ;
+        public const int ADV_POS = WordNet.ADV;
 
         public const char UNDERSCORE = '_';
         public const char DASH = '-';
