@@ -334,9 +334,8 @@ namespace AED
         async private void RecentFavoriteList_ItemClick(object sender, ItemClickEventArgs e)
         {
             ListViewItem recentFavClicked = (ListViewItem)((ListView)sender).ItemContainerGenerator.ContainerFromItem(e.ClickedItem);
-            recentFavClicked.Tag = e.ClickedItem; // the word, so a second tap on it does not look it up again
 
-            if (((ListViewItem)recentFavClicked).Tag != selectedRecentFavItem)
+            if ((String)e.ClickedItem != WordTitle_Main.Text) // skip only the word already on display
             {
                 ShowHideProgressBar(Visibility.Visible);
 
