@@ -117,6 +117,8 @@ namespace AED
             {
                 App.Dictionary.recentListStore.Add_List(currentWord, definition, true);
                 App.Dictionary.recentListStore.Save_List();
+                updateLiveTile();
+                Update_RecentFavoriteButton_State(RecentFavorite.Recent);
             });
         }
 
