@@ -34,7 +34,6 @@ namespace AED
         bool isAdsEnabled { get { return !isNoAdsLicActive && !purchased; } }
         int horizontalAdsEnableTime, verticalAdsEnableTime;
         List<SenseCondenseModel> historyList;
-        object selectedRecentFavItem = -1;
 
         private void enableHorizontalAds()
         {
@@ -351,7 +350,6 @@ namespace AED
 
                     ListViewItem pressedItem = recentFavClicked;
                     ((ListViewItem)pressedItem).Opacity = 1;
-                    selectedRecentFavItem = pressedItem.Tag;
                 }
                 else
                 {
@@ -359,7 +357,6 @@ namespace AED
 
                     ListViewItem pressedItem = recentFavClicked;
                     ((ListViewItem)pressedItem).Opacity = 1;
-                    selectedRecentFavItem = pressedItem.Tag;
                 }
 
                 String searchWord = (String)e.ClickedItem;
@@ -455,8 +452,6 @@ namespace AED
         async private void RecentFavoriteRemoveButton_Tapped(object sender, TappedRoutedEventArgs e)
         {
             Button removeBTN = (Button)sender;
-
-            selectedRecentFavItem = -1;
 
             ListView currentList;
             switch ((string)removeBTN.Tag)
