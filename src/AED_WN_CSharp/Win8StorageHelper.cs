@@ -39,12 +39,12 @@ namespace AED_WN_CSharp
         {
             try
             {
-                StorageFile file = await folder.CreateFileAsync(path, CreationCollisionOption.ReplaceExisting);
                 MemoryStream ms = new MemoryStream();
                 XmlSerializer ser = new XmlSerializer(data.GetType());
                 ser.Serialize(ms, data);
                 if (ms.Length > 0)
                 {
+                    StorageFile file = await folder.CreateFileAsync(path, CreationCollisionOption.ReplaceExisting);
                     using (Stream stream = await file.OpenStreamForWriteAsync())
                     {
                         ms.Seek(0, SeekOrigin.Begin);
@@ -97,7 +97,7 @@ namespace AED_WN_CSharp
         }
 
         #region Delete Async
-        public static async void DeleteFile(StorageFolder folder, string filename)
+        public static async Task DeleteFile(StorageFolder folder, string filename)
         {
             var file = await folder.GetFileAsync(filename);
             await file.DeleteAsync();

@@ -1233,8 +1233,8 @@ namespace AED_WN_CSharp
                 result += "\n" + label +  " of " + partnames[pos] + " " + searchword + " \n" +msg;
             
             // Base forms: morph.morphstr is called once with the word, then with null until it
-            // returns null or an empty string. Each pass repeats the lookup for that form and
-            // appends a heading naming it whenever msg is non-empty.
+            // returns null or an empty string. Each pass looks that form up, formats it as above
+            // and appends it under a heading naming it whenever that text is non-empty.
             string searchwordIn = morph.morphstr(searchword, pos);
             string searchword1;
             if (!string.IsNullOrEmpty(searchwordIn))
@@ -1242,6 +1242,10 @@ namespace AED_WN_CSharp
                 do
                 {
                     findInfo = Search.findtheinfo(searchwordIn, pos, search, whichsense);
+                    msg = search == COORDS ? output_coord(findInfo) : search == ANTPTR ? output_ant(findInfo, pos)
+                        : search == DERIVATION ? output_derived(findInfo) : search == CLASS || search == CLASSIFICATION ? output_classification(findInfo)
+                        : search == FRAMES ? output_frames(findInfo) : search == PERTPTR ? output_pertainyms(findInfo)
+                        : Math.Abs(search) == HMERONYM ? output_meronym(findInfo) : output_other(findInfo);
                     cnt += searchResults.printcnt;
 
                     if (msg.Length > 0)

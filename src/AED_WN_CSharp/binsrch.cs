@@ -65,8 +65,9 @@ namespace AED_WN_CSharp
 
                 int strcmpval = 0;
                 if ((line == null) || (line.Substring(0, 2) == "  "))
-                // if EOF or there is no key in the line (hack for index files with licensing info), then force a beginning of file condition
-                { strcmpval = -1; }
+                // if EOF, the probe was past the start of the last line, so search to the left;
+                // if there is no key in the line (hack for index files with licensing info), then force a beginning of file condition
+                { strcmpval = (line == null) ? 1 : -1; }
                 else
                 {
                     thiskey = line.Substring(0, line.IndexOf(' '));

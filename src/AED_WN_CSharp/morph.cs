@@ -29,7 +29,7 @@ namespace AED_WN_CSharp
             public Preposition(string s, int sl)
             {
                 str = s;
-                sl = strlen;
+                strlen = sl;
             }
         }
         /// <summary>
@@ -124,9 +124,10 @@ namespace AED_WN_CSharp
         }
 
         /// <summary>
-        /// Opens the exception files for parts 1–4, blocking on each asynchronous open with
-        /// .Result. Returns true on any failure and false on success; if an open fails, the slots
-        /// from that one onward stay null and the next lookup for one of them calls this again.
+        /// Opens the exception files for parts 1–4 that are not open yet, blocking on each
+        /// asynchronous open with .Result. Returns true on any failure and false on success; if an
+        /// open fails, the slots from that one onward stay null and the next lookup for one of them
+        /// calls this again.
         /// </summary>
         private static bool do_init()
         {
@@ -134,7 +135,8 @@ namespace AED_WN_CSharp
             {
                 for (int j = 1; j <= 4; j++)
                 {
-                    exc_fps[j] = wnutil.fopen("/" + wnglobal_stat.wnglobal.partnames[j] + ".exc").Result;
+                    if (exc_fps[j] == null)
+                        exc_fps[j] = wnutil.fopen("/" + wnglobal_stat.wnglobal.partnames[j] + ".exc").Result;
                 }
             }
             catch
@@ -165,7 +167,7 @@ namespace AED_WN_CSharp
 
                 // search should be case-insensitive, but can't change
                 // index files - so always convert to lower-case before search
-                wnutil.strToLower(str);
+                str = wnutil.strToLower(str);
 
                 searchstr = "";
                 // Counts underscore-separated words; a count above 1 lets a verb phrase take the
@@ -323,12 +325,13 @@ namespace AED_WN_CSharp
 
             int first_loc = s.IndexOf(Constants.UNDERSCORE);
             int last_loc = s.LastIndexOf(Constants.UNDERSCORE);
+            wd = s.Substring(0, first_loc);
             // With at least two underscores, the text from the last underscore on is reduced as a
             // noun, and prepbuf2 becomes the text from the first through the last underscore
             // followed by that reduced word, as an alternative tail.
             if (first_loc != last_loc)
             {
-                tmpbuf = morphword(s.Substring(last_loc), (int)(Constants.NOUN_POS));
+                tmpbuf = morphword(s.Substring(last_loc + 1), (int)(Constants.NOUN_POS));
                 if (!string.IsNullOrEmpty(tmpbuf))
                 {
                     prepbuf2 = s.Substring(first_loc, last_loc - first_loc + 1);
@@ -344,7 +347,7 @@ namespace AED_WN_CSharp
             if (!string.IsNullOrEmpty(retstrbuf) && retstrbuf.CompareTo(wd) != 0)
             {
                 // found it
-                form = retstrbuf + first_loc;
+                form = retstrbuf + s.Substring(first_loc);
                 if (Search.is_defined(form, (int)(Constants.VERB_POS)) > 0)
                 {
                     return form;
@@ -366,7 +369,7 @@ namespace AED_WN_CSharp
                 if (!string.IsNullOrEmpty(retstrbuf) && wd.CompareTo(retstrbuf) != 0)
                 {
                     // found it
-                    form = retstrbuf + first_loc;
+                    form = retstrbuf + s.Substring(first_loc);
                     if (Search.is_defined(form, (int)(Constants.VERB_POS)) > 0)
                     {
                         return form;
@@ -382,7 +385,7 @@ namespace AED_WN_CSharp
                 }
             }
             // The fallback is returned without Search.is_defined confirming it.
-            form = (wd + first_loc);
+            form = (wd + s.Substring(first_loc));
             if (s.CompareTo(form) != 0)
             {
                 return form;
@@ -403,17 +406,17 @@ namespace AED_WN_CSharp
         {
             {
                 int p;
-                // Starts at the second word. A match needs the first strlen characters to equal
-                // the preposition and to be followed by an underscore or the end of the string; w
-                // is the 1-based word number.
+                // Starts at the second word, s being the text after the next underscore. A match
+                // needs the first strlen characters to equal the preposition and to be followed by
+                // an underscore or the end of the string; w is the 1-based word number.
                 for (int w = 2; w <= wdcnt; w++)
                 {
-                    s = s.Substring(s.IndexOf(Constants.UNDERSCORE));
+                    s = s.Substring(s.IndexOf(Constants.UNDERSCORE) + 1);
                     for (p = 0; p < NUMPREPS; p++)
                     {
-                        if (s.Substring(0, prepositions[p].strlen).CompareTo(prepositions[p].str) == 0)
+                        if (s.Length >= prepositions[p].strlen && s.Substring(0, prepositions[p].strlen).CompareTo(prepositions[p].str) == 0)
                         {
-                            if (s[prepositions[p].strlen] == Constants.UNDERSCORE || (s.Length == prepositions[p].strlen))
+                            if ((s.Length == prepositions[p].strlen) || s[prepositions[p].strlen] == Constants.UNDERSCORE)
                             {
                                 return w;
                             }
@@ -457,11 +460,11 @@ namespace AED_WN_CSharp
 
             if (pos == (int)(Constants.NOUN_POS))
             {
-                // A noun ending in "full" is cut at the first Constants.f, the rules reduce the
+                // A noun ending in "ful" is cut at the last Constants.f, the rules reduce the
                 // part before it, and "ful" is appended to the result.
-                if (strend(word, "full"))
+                if (strend(word, "ful"))
                 {
-                    i = word.IndexOf(Constants.f);
+                    i = word.LastIndexOf(Constants.f);
                     tmpbuf2 += word.Substring(0, i);
                     suffix = "ful";
                 }
@@ -587,11 +590,10 @@ namespace AED_WN_CSharp
                 if (endlp != beglp && endlp < line.Length)
                 {
                     line[endlp] = Constants.EOS;
-                    // The cached line is cut right after the returned lemma, so a following call
-                    // with an empty word finds no text past endlp and returns null, resetting the
-                    // cursor.
-                    line = new StringBuilder(line.ToString().Substring(0, endlp));
-                    return line.ToString().Substring(beglp);
+                    // The cached line keeps the lemmas after the returned one, so a following call
+                    // with an empty word returns the next lemma, and null after the last one,
+                    // resetting the cursor.
+                    return line.ToString().Substring(beglp, endlp - beglp);
                 }
             }
             beglp = -1;

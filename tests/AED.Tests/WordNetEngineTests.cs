@@ -1,6 +1,9 @@
 using AED_WN_CSharp;
 using Xunit;
 
+// morph keeps its state in static fields between calls, so the classes must not run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AED.Tests
 {
     // The WordNet engine against the real database (dict/ beside the test assembly), called through
@@ -11,9 +14,26 @@ namespace AED.Tests
         [InlineData("dogs", WordNet.NOUN, "dog")]
         [InlineData("went", WordNet.VERB, "go")]
         [InlineData("running", WordNet.VERB, "run")]
+        [InlineData("came into being", WordNet.VERB, "come_into_being")] // verb and preposition
         public void Morphstr_FindsBaseForm(string word, int pos, string expected)
         {
             Assert.Equal(expected, morph.morphstr(word, pos));
+        }
+
+        [Fact]
+        public void Morphstr_FollowUpCallsGiveEachLemmaOfAnException()
+        {
+            Assert.Equal("ax", morph.morphstr("axes", WordNet.NOUN));
+            Assert.Equal("axis", morph.morphstr(null, WordNet.NOUN));
+            Assert.Null(morph.morphstr(null, WordNet.NOUN));
+        }
+
+        // A probe inside the last line reads the end of the file; the key is still found there.
+        [Fact]
+        public void BinSearch_FindsTheKeyOnTheLastLine()
+        {
+            var file = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes("a 1\nb 2\nc 3333333333\n"));
+            Assert.Equal("c 3333333333", binsrch.bin_search("c", file, out long offset));
         }
 
         [Fact]
@@ -66,6 +86,14 @@ namespace AED.Tests
             Assert.StartsWith("\nHypernyms of noun dog \nSense 1: \n1:   >canine, canid\n2:     >carnivore\n", result);
             Assert.Contains("\n1:   >domestic animal, domesticated animal\n", result);
             Assert.DoesNotContain("Sense 2", result);
+        }
+
+        [Fact]
+        public void DoSearch_Verbose_BaseFormOfAnInflectedWord()
+        {
+            WordNet.do_search("dogs", WordNet.NOUN, -WordNet.HYPERPTR, 1, "Hypernyms", out string result);
+            Assert.Contains("Hypernyms of noun dog ", result);
+            Assert.Contains("\n1:   >canine, canid\n", result);
         }
 
         [Fact]
