@@ -34,9 +34,9 @@ namespace AED_NT
                     TodayList = new ObservableCollection<AEDCollection>();
 
                     // Open the pickup list file //
-                    Stream inFile = StorageFile.GetFileFromApplicationUriAsync(new Uri("ms-appx:///dict\\vocab.bin")).AsTask().Result
+                    using Stream inFile = StorageFile.GetFileFromApplicationUriAsync(new Uri("ms-appx:///dict\\vocab.bin")).AsTask().Result
                         .OpenStreamForReadAsync().Result;
-                    BinaryReader br = new BinaryReader(inFile);
+                    using BinaryReader br = new BinaryReader(inFile);
 
                     // Get the start date of the vocabulary list //
                     DateTime start_time = new DateTime(br.ReadInt32(), br.ReadInt32(), br.ReadInt32());
