@@ -91,6 +91,7 @@ namespace AED
         /// <param name="args">Details about the launch request and process.</param>
         protected override void OnLaunched(LaunchActivatedEventArgs args)
         {
+            isSearchPaneActivated = false; // a launch from the tile answers no earlier search
             Launch(args.PreviousExecutionState, args.Arguments);
         }
 

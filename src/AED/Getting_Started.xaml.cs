@@ -54,7 +54,6 @@ namespace AED
 			rect[0].Fill = new SolidColorBrush(Colors.White);
 
 			flipView.SelectionChanged += flipView_SelectionChanged;
-			Window.Current.CoreWindow.KeyDown += CoreWindow_KeyDown;
 		}
 
 		private void ButtonShow(FlipView f, string name)
@@ -130,7 +129,12 @@ namespace AED
 
 		protected override void OnNavigatedTo(NavigationEventArgs e)
 		{			
+			Window.Current.CoreWindow.KeyDown += CoreWindow_KeyDown;
+		}
 
+		protected override void OnNavigatedFrom(NavigationEventArgs e)
+		{
+			Window.Current.CoreWindow.KeyDown -= CoreWindow_KeyDown;
 		}
 
 		BitmapImage Get_TourImage(int index)

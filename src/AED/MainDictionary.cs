@@ -550,7 +550,7 @@ namespace AED
                     }
                     readStream = null;
 
-                    sampleFile = await Windows.Storage.ApplicationData.Current.LocalFolder.GetFileAsync(defpath);
+                    sampleFile = await Windows.Storage.ApplicationData.Current.LocalFolder.CreateFileAsync(defpath, CreationCollisionOption.OpenIfExists);
 
                     writeStream = await sampleFile.OpenStreamForWriteAsync();
 
@@ -566,6 +566,11 @@ namespace AED
                                 else
                                     DefList.Add("");
                             }
+                        }
+                        else
+                        {
+                            for (int i = 0; i < WordList.Count; i++)
+                                DefList.Add("");
                         }
 
                     }

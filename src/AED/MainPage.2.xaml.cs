@@ -186,7 +186,7 @@ namespace AED
             App.PreviousSearch = filtered;
             int regainConnection = 0;
             int fail = 0;
-            while (regainConnection == 0)
+            while (regainConnection == 0 && fail < 3)
             {
                 try
                 {
@@ -575,6 +575,7 @@ namespace AED
             {
                 ((TextBlock)sender).RemoveHandler(TextBlock.PointerPressedEvent, new PointerEventHandler(SelectableTextBlock_PointerPressed));
                 ((TextBlock)sender).RemoveHandler(TextBlock.PointerReleasedEvent, new PointerEventHandler(SelectableTextBlock_PointerReleased));
+                ((TextBlock)sender).RemoveHandler(TextBlock.TappedEvent, new TappedEventHandler(SelectableTextBlock_Tapped));
             }
             catch
             {

@@ -221,7 +221,7 @@ namespace AED
             UICommandInvokedHandler firstCommand;
 
             String version = await CSharpAnalytics.SystemInfo.WindowsStoreSystemInfo.GetWindowsVersionAsync();
-            if (Convert.ToDouble(version) < 10)
+            if (Convert.ToDouble(version.Split('.')[0]) < 10)
             {
                 //old message
                 installString = "Settings > Change PC Settings > Time and language > Region and language";

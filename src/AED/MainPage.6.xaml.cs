@@ -182,6 +182,7 @@ namespace AED
                 }
                 else
                 {
+                    ShowHideProgressBar(Visibility.Collapsed);
                     return;
                 }
                 selectedSense.Word = (string)listView.SelectedItem;

@@ -194,6 +194,7 @@ namespace AED
             currentPageSize.Width = windownow.Width;
             currentPageSize.Height = windownow.Height;
 
+            searchList.SelectionChanged -= searchList_SelectionChanged;
             searchList.SelectionChanged += searchList_SelectionChanged;
             var blank = new TextBlock();
             if (windowsSnapped)
@@ -432,7 +433,9 @@ namespace AED
             aboutPopup.Width = optionsPage.Width;
             aboutPopup.Height = optionsPage.Height;
 
-            aboutPopup.Closed += (d, e) => { AEDAdVerticalBannerGrid.Visibility = Visibility.Visible; };
+            aboutPopup.Closed -= Timer_Tick;
+            aboutPopup.Closed += Timer_Tick; // shows the ad banner again
+            Window.Current.Activated -= windowActivated;
             Window.Current.Activated += windowActivated;
 
 
