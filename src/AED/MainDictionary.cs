@@ -556,20 +556,12 @@ namespace AED
 
                     using (BinaryReader read = new BinaryReader(writeStream))
                     {
-                        if (writeStream.Length != 0)
+                        int total = writeStream.Length != 0 ? read.ReadInt32() : 0;
+                        for (int i = 0; i < WordList.Count; i++)
                         {
-                            int total = read.ReadInt32();
-                            for (int i = 0; i < WordList.Count; i++)
-                            {
-                                if (i < total)
-                                    DefList.Add(read.ReadString());
-                                else
-                                    DefList.Add("");
-                            }
-                        }
-                        else
-                        {
-                            for (int i = 0; i < WordList.Count; i++)
+                            if (i < total)
+                                DefList.Add(read.ReadString());
+                            else
                                 DefList.Add("");
                         }
 

@@ -1191,6 +1191,43 @@ namespace AED_WN_CSharp
 
             result = "";
             List<FindInfo> findInfo = Search.findtheinfo(searchword, pos, search,whichsense);
+            string msg = output_verbose(findInfo, pos, search);
+            cnt += searchResults.printcnt;
+            // The heading shows the label, partnames[pos] and the word. It is added only when the
+            // formatter returned text.
+            if (msg.Length > 0)
+                result += "\n" + label +  " of " + partnames[pos] + " " + searchword + " \n" +msg;
+            
+            // Base forms: morph.morphstr is called once with the word, then with null until it
+            // returns null or an empty string. Each pass looks that form up, formats it with
+            // output_verbose and appends it under a heading naming it whenever that text is non-empty.
+            string searchwordIn = morph.morphstr(searchword, pos);
+            string searchword1;
+            if (!string.IsNullOrEmpty(searchwordIn))
+            {
+                do
+                {
+                    findInfo = Search.findtheinfo(searchwordIn, pos, search, whichsense);
+                    msg = output_verbose(findInfo, pos, search);
+                    cnt += searchResults.printcnt;
+
+                    if (msg.Length > 0)
+                        result += "\n" + label + " of " + partnames[pos] + " " + searchwordIn + " " + msg;
+                    searchword1 = morph.morphstr(null, pos);
+                    searchwordIn = searchword1;
+                    if (searchword1 == null)
+                        break;
+                } while (!string.IsNullOrEmpty(searchwordIn));
+            }
+            return cnt;
+        }
+
+        /// <summary>
+        /// Formats a verbose lookup with the formatter for the search code; do_search uses it for
+        /// the word and for each of its base forms.
+        /// </summary>
+        private static string output_verbose(List<FindInfo> findInfo, int pos, int search)
+        {
             string msg = "";
             if (search == COORDS)
             {
@@ -1226,37 +1263,7 @@ namespace AED_WN_CSharp
             {
                 msg = output_other(findInfo);
             }
-            cnt += searchResults.printcnt;
-            // The heading shows the label, partnames[pos] and the word. It is added only when the
-            // formatter returned text.
-            if (msg.Length > 0)
-                result += "\n" + label +  " of " + partnames[pos] + " " + searchword + " \n" +msg;
-            
-            // Base forms: morph.morphstr is called once with the word, then with null until it
-            // returns null or an empty string. Each pass looks that form up, formats it as above
-            // and appends it under a heading naming it whenever that text is non-empty.
-            string searchwordIn = morph.morphstr(searchword, pos);
-            string searchword1;
-            if (!string.IsNullOrEmpty(searchwordIn))
-            {
-                do
-                {
-                    findInfo = Search.findtheinfo(searchwordIn, pos, search, whichsense);
-                    msg = search == COORDS ? output_coord(findInfo) : search == ANTPTR ? output_ant(findInfo, pos)
-                        : search == DERIVATION ? output_derived(findInfo) : search == CLASS || search == CLASSIFICATION ? output_classification(findInfo)
-                        : search == FRAMES ? output_frames(findInfo) : search == PERTPTR ? output_pertainyms(findInfo)
-                        : Math.Abs(search) == HMERONYM ? output_meronym(findInfo) : output_other(findInfo);
-                    cnt += searchResults.printcnt;
-
-                    if (msg.Length > 0)
-                        result += "\n" + label + " of " + partnames[pos] + " " + searchwordIn + " " + msg;
-                    searchword1 = morph.morphstr(null, pos);
-                    searchwordIn = searchword1;
-                    if (searchword1 == null)
-                        break;
-                } while (!string.IsNullOrEmpty(searchwordIn));
-            }
-            return cnt;
+            return msg;
         }
 
         /// <summary>

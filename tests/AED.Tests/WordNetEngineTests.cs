@@ -33,7 +33,7 @@ namespace AED.Tests
         public void BinSearch_FindsTheKeyOnTheLastLine()
         {
             var file = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes("a 1\nb 2\nc 3333333333\n"));
-            Assert.Equal("c 3333333333", binsrch.bin_search("c", file, out long offset));
+            Assert.Equal("c 3333333333", binsrch.bin_search("c", file, out _));
         }
 
         [Fact]
