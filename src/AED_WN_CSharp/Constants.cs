@@ -15,6 +15,5 @@ namespace AED_WN_CSharp
         public const char SPACE = ' ';
         public const char NEWLINE = '\n';
         public const char EOS = '\0';
-        public const char f = 'f';
     }
 }

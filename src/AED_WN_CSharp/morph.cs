@@ -118,7 +118,7 @@ namespace AED_WN_CSharp
         /// Returns true without opening anything; the exception files are opened on the first
         /// lookup.
         /// </summary>
-        public static async System.Threading.Tasks.Task<bool> morphinit()
+        public static async Task<bool> morphinit()
         {
             return true;
         }
@@ -133,7 +133,7 @@ namespace AED_WN_CSharp
         {
             try
             {
-                for (int j = 1; j <= 4; j++)
+                for (int j = 1; j <= WordNet.NUMPARTS; j++)
                 {
                     if (exc_fps[j] == null)
                         exc_fps[j] = wnutil.fopen("/" + wnglobal_stat.wnglobal.partnames[j] + ".exc").Result;
@@ -153,11 +153,11 @@ namespace AED_WN_CSharp
             int strt = 0;
             int last = -1;
 
-            // Part of speech 5 is treated as an adjective, so it shares the adjective exception
+            // A satellite is treated as an adjective, so it shares the adjective exception
             // file and rules.
-            if (pos == 5)  // see if this is an adjective satellite
+            if (pos == WordNet.SATELLITE)  // see if this is an adjective satellite
             {
-                pos = (int)(Constants.ADJ_POS);  // change it to an adjective
+                pos = Constants.ADJ_POS;  // change it to an adjective
             }
 
             if (!string.IsNullOrEmpty(origstr))
@@ -187,13 +187,13 @@ namespace AED_WN_CSharp
                 newstr = morphword(str, pos);
                 // For verbs, the whole-string suffix result is not returned here; they go on to
                 // the preposition check and the word-by-word reduction.
-                if (pos != (int)Constants.VERB_POS && !string.IsNullOrEmpty(newstr) && newstr.CompareTo(str) != 0)
+                if (pos != Constants.VERB_POS && !string.IsNullOrEmpty(newstr) && newstr.CompareTo(str) != 0)
                 {
                     return newstr;
                 }
                 hasp = hasprep(str, wdcnt);
                 // svprep becomes nonzero on this path, so the next empty-string call returns null.
-                if (pos == (int)(Constants.VERB_POS) && wdcnt > 1 && hasp > 0)
+                if (pos == Constants.VERB_POS && wdcnt > 1 && hasp > 0)
                 {
                     svprep = hasp;
                     return morphprep(str);
@@ -208,31 +208,31 @@ namespace AED_WN_CSharp
                     // before it with morphword (keeping the word if that fails), and appends the
                     // separator actually found. For nouns, "mothers-in-law" becomes
                     // "mother-in-law" if "mothers" reduces and "in" and "law" stay unchanged.
-                    int fusmorph_loc = str.IndexOf(Constants.UNDERSCORE, strt);
-                    int min_loc = str.IndexOf(Constants.DASH, strt);
-                    string morph_reduce;
-                    if (fusmorph_loc > -1 && min_loc > -1)
+                    int underscore_loc = str.IndexOf(Constants.UNDERSCORE, strt);
+                    int dash_loc = str.IndexOf(Constants.DASH, strt);
+                    string separator;
+                    if (underscore_loc > -1 && dash_loc > -1)
                     {
-                        if (fusmorph_loc < min_loc)
+                        if (underscore_loc < dash_loc)
                         {
-                            last = fusmorph_loc;
-                            morph_reduce = Constants.UNDERSCORE.ToString();
+                            last = underscore_loc;
+                            separator = Constants.UNDERSCORE.ToString();
                         }
                         else
                         {
-                            last = min_loc;
-                            morph_reduce = Constants.DASH.ToString();
+                            last = dash_loc;
+                            separator = Constants.DASH.ToString();
                         }
                     }
-                    else if (fusmorph_loc > -1)
+                    else if (underscore_loc > -1)
                     {
-                        last = fusmorph_loc;
-                        morph_reduce = Constants.UNDERSCORE.ToString();
+                        last = underscore_loc;
+                        separator = Constants.UNDERSCORE.ToString();
                     }
                     else
                     {
-                        last = min_loc;
-                        morph_reduce = Constants.DASH.ToString();
+                        last = dash_loc;
+                        separator = Constants.DASH.ToString();
                     }
 
                     if (last < 0)
@@ -250,7 +250,7 @@ namespace AED_WN_CSharp
                     {
                         searchstr += tmpbuf;
                     }
-                    searchstr += morph_reduce;
+                    searchstr += separator;
                     strt = last + 1;
                 }
 
@@ -331,7 +331,7 @@ namespace AED_WN_CSharp
             // followed by that reduced word, as an alternative tail.
             if (first_loc != last_loc)
             {
-                tmpbuf = morphword(s.Substring(last_loc + 1), (int)(Constants.NOUN_POS));
+                tmpbuf = morphword(s.Substring(last_loc + 1), Constants.NOUN_POS);
                 if (!string.IsNullOrEmpty(tmpbuf))
                 {
                     prepbuf2 = s.Substring(first_loc, last_loc - first_loc + 1);
@@ -339,23 +339,23 @@ namespace AED_WN_CSharp
                 }
             }
             // Selects the verb slice of sufx and addr from offsets and cnts.
-            basis = offsets[(int)(Constants.VERB_POS)];
-            basecnt = cnts[(int)(Constants.VERB_POS)];
+            basis = offsets[Constants.VERB_POS];
+            basecnt = cnts[Constants.VERB_POS];
 
             // check stoplist
-            retstrbuf = exc_lookup(wd, (int)(Constants.VERB_POS));
+            retstrbuf = exc_lookup(wd, Constants.VERB_POS);
             if (!string.IsNullOrEmpty(retstrbuf) && retstrbuf.CompareTo(wd) != 0)
             {
                 // found it
                 form = retstrbuf + s.Substring(first_loc);
-                if (Search.is_defined(form, (int)(Constants.VERB_POS)) > 0)
+                if (Search.is_defined(form, Constants.VERB_POS) > 0)
                 {
                     return form;
                 }
                 if (!string.IsNullOrEmpty(tmpbuf))
                 {
                     form = retstrbuf + prepbuf2;
-                    if (Search.is_defined(form, (int)(Constants.VERB_POS)) > 0)
+                    if (Search.is_defined(form, Constants.VERB_POS) > 0)
                     {
                         return form;
                     }
@@ -370,14 +370,14 @@ namespace AED_WN_CSharp
                 {
                     // found it
                     form = retstrbuf + s.Substring(first_loc);
-                    if (Search.is_defined(form, (int)(Constants.VERB_POS)) > 0)
+                    if (Search.is_defined(form, Constants.VERB_POS) > 0)
                     {
                         return form;
                     }
                     if (!string.IsNullOrEmpty(tmpbuf))
                     {
                         form = retstrbuf + prepbuf2;
-                        if (Search.is_defined(form, (int)(Constants.VERB_POS)) > 0)
+                        if (Search.is_defined(form, Constants.VERB_POS) > 0)
                         {
                             return form;
                         }
@@ -437,7 +437,7 @@ namespace AED_WN_CSharp
         {
             word = word.ToLower();
             retval = "";
-            int j, n, i;
+            int offset, cnt, i;
             string tmpbuf;
             string tmpbuf2 = "";
             string suffix = "";
@@ -453,18 +453,18 @@ namespace AED_WN_CSharp
             }
 
 
-            if (pos == (int)(Constants.ADV_POS))
+            if (pos == Constants.ADV_POS)
             {
                 return null;
             }
 
-            if (pos == (int)(Constants.NOUN_POS))
+            if (pos == Constants.NOUN_POS)
             {
-                // A noun ending in "ful" is cut at the last Constants.f, the rules reduce the
+                // A noun ending in "ful" is cut at the last 'f', the rules reduce the
                 // part before it, and "ful" is appended to the result.
                 if (strend(word, "ful"))
                 {
-                    i = word.LastIndexOf(Constants.f);
+                    i = word.LastIndexOf('f');
                     tmpbuf2 += word.Substring(0, i);
                     suffix = "ful";
                 }
@@ -478,12 +478,12 @@ namespace AED_WN_CSharp
                 tmpbuf2 = word;
             }
 
-            // For part of speech 2, j is 8 and n is 8, so rules 8–15 are tried.
-            j = offsets[pos];
-            n = cnts[pos];
-            for (i = 0; i < n; i++)
+            // For part of speech 2, offset is 8 and cnt is 8, so rules 8–15 are tried.
+            offset = offsets[pos];
+            cnt = cnts[pos];
+            for (i = 0; i < cnt; i++)
             {
-                retval = wordbase(tmpbuf2, i + j);
+                retval = wordbase(tmpbuf2, i + offset);
                 // wordbase returns the word unchanged when the suffix doesn't match, so only real
                 // candidates cost a dictionary lookup.
                 if (retval.CompareTo(tmpbuf2) != 0)
@@ -507,7 +507,7 @@ namespace AED_WN_CSharp
             int d;
             string tword = word;
 
-            if (strend(tword.ToString(), sufx[ender]))
+            if (strend(tword, sufx[ender]))
             {
                 d = tword.Length + 1;
                 d -= sufx[ender].Length;
