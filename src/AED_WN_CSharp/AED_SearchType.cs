@@ -11,21 +11,21 @@ namespace AED_WN_CSharp
 
     public class AED_SearchType 
     {
-        public int Synonyms = 5; //SN
-        public int Antonym = 1; // ANT
-        public int Hypernym = 2;
-        public int Coord = 26;
-        public int Hyponym = 3;
-        public int Meronym = 12;
-        public int Holonym = 13;
-        public int Entailment = 4;
-        public int CauseTo = 14;
-        public int Domain = 21;
-        public int DomainTerms = 22;
-        public int Attribute = 18;
-        public int DerivedForms = 20;
-        public int Pertainyms = 17;
-        public int VerbFrames = 25;
+        public int Synonyms = WordNet.SIMPTR; //SN
+        public int Antonym = WordNet.ANTPTR; // ANT
+        public int Hypernym = WordNet.HYPERPTR;
+        public int Coord = WordNet.COORDS;
+        public int Hyponym = WordNet.HYPOPTR;
+        public int Meronym = WordNet.MERONYM;
+        public int Holonym = WordNet.HOLONYM;
+        public int Entailment = WordNet.ENTAILPTR;
+        public int CauseTo = WordNet.CAUSETO;
+        public int Domain = WordNet.CLASSIFICATION;
+        public int DomainTerms = WordNet.CLASS;
+        public int Attribute = WordNet.ATTRIBUTE;
+        public int DerivedForms = WordNet.DERIVATION;
+        public int Pertainyms = WordNet.PERTPTR;
+        public int VerbFrames = WordNet.FRAMES;
 
         public List<int> SearchList = new List<int>();
         public List<string> SymbolList = new List<string> { "SN", "AN", "HP", "CO", "HP", "HL", "MR", "ET", "CT", "DM", "DT", "PT", "AT", "DF", "VF" };
@@ -182,8 +182,8 @@ namespace AED_WN_CSharp
     // Class to hold information about search results
     public class SearchResults
     {
-        public List<int> SenseCount = new List<int>(new int[5]);
-        public List<int> OutSenseCount = new List<int>(new int[5]);
+        public List<int> SenseCount = new List<int>(new int[WordNet.MAX_FORMS]);
+        public List<int> OutSenseCount = new List<int>(new int[WordNet.MAX_FORMS]);
         public int numforms;
         public int printcnt;
         public string searchbuf;

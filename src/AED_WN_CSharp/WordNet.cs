@@ -67,69 +67,69 @@ namespace AED_WN_CSharp
         }
 
         /// <summary>
-        /// Table that getopt scans. Search codes match the constants below (5 is SIMPTR, 26 is
-        /// COORDS), and pos values match NOUN=1, VERB=2, ADJ=3 and ADV=4, with 0 for the overview.
-        /// Negative codes such as -2 for -hypen reach the same formatter as their positive code
+        /// Table that getopt scans. Search codes and parts of speech are the constants below, with
+        /// ALL_POS for the overview.
+        /// Negative codes such as -HYPERPTR for -hypen reach the same formatter as their positive code
         /// because do_search compares Math.Abs(search). getopt returns the first exact match, so
         /// only the first of two identical option strings would ever be found.
         /// </summary>
         public static readonly OptList[] optlist = {
-            new OptList ("-synsa",  5,3, 0, "Similarity"),
-            new OptList ("-antsa",  1,3, 1, "Antonyms"),
-            new OptList ("-perta", 17,3, 0, "Pertainyms"),
-            new OptList ("-attra", 18,3, 2, "Attributes"),
-            new OptList ("-domna", 21,3, 3, "Domain"),
-            new OptList ("-domta", 22,3, 4, "Domain Terms"),
-            new OptList ("-famla", 24,3, 5, "Familiarity"),
-            new OptList ("-grepa", 30,3, 6, "Grep"),
-            new OptList ("-synsn",  2,1, 0, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
-            new OptList ("-antsn",  1,1, 2, "Antonyms"),
-            new OptList ("-coorn", 26,1, 3, "Coordinate Terms (sisters)"),
-            new OptList ("-hypen",-2, 1, 4, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
-            new OptList ("-hypon", 3,1, 5, "Hyponyms"),
-            new OptList ("-treen",-3, 1, 6, "Hyponyms"),
-            new OptList ("-holon", 13,1, 7, "Holonyms"),
-            new OptList ("-sprtn", 8,1, 7, "Part Holonyms"),
-            new OptList ("-smemn", 6,1, 7, "Member Holonyms"),
-            new OptList ("-ssubn", 7,1, 7, "Substance Holonyms"),
-            new OptList ("-hholn",-29, 1, 8, "Holonyms"),
-            new OptList ("-meron", 12,1, 9, "Meronyms"),
-            new OptList ("-subsn", 10,1, 9, "Substance Meronyms"),
-            new OptList ("-partn", 11,1, 9, "Part Meronyms"),
-            new OptList ("-membn",  9,1, 9, "Member Meronyms"),
-            new OptList ("-hmern",-28,1, 10, "Meronyms"),
-            new OptList ("-nomnn", 20, 1, 11, "Derived Forms"),
-            new OptList ("-derin", 20, 1, 11, "Derived Forms"),
-            new OptList ("-domnn", 21,1, 13, "Domain"),
-            new OptList ("-domtn", 22,1, 14, "Domain Terms"),
-            new OptList ("-attrn", 18,1, 12, "Attributes"),
-            new OptList ("-famln", 24,1, 15, "Familiarity"),
-            new OptList ("-grepn", 30,1, 16, "Grep"),
-            new OptList ("-synsv",  2,2, 0, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
-            new OptList ("-simsv", 27,2, 1, "Synonyms (Grouped by Similarity of Meaning)"),
-            new OptList ("-antsv", 1,2, 2, "Antonyms"),
-            new OptList ("-coorv", 26,2, 3, "Coordinate Terms (sisters)"),
-            new OptList ("-hypev",-2,2, 4, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
-            new OptList ("-hypov", 3,2, 5, "Troponyms (hyponyms)"),
-            new OptList ("-treev", -3,2, 5, "Troponyms (hyponyms)"),
-            new OptList ("-tropv", -3,2, 5, "Troponyms (hyponyms)"),
-            new OptList ("-entav", 4,2, 6, "Entailment"),
-            new OptList ("-causv",14,2, 7, "'Cause To'"),
-            new OptList ("-nomnv",20,2, 8, "Derived Forms"),
-            new OptList ("-deriv",20,2, 8, "Derived Forms"),
-            new OptList ("-domnv",21,2, 10, "Domain"),
-            new OptList ("-domtv",22,2, 11, "Domain Terms"),
-            new OptList ("-framv",25,2, 9, "Sample Sentences"),
-            new OptList ("-famlv",24,2, 12, "Familiarity"),
-            new OptList ("-grepv",30,2, 13, "Grep"),
-            new OptList ("-synsr",23,4, 0, "Synonyms"),
-            new OptList ("-antsr", 1, 4, 1, "Antonyms"),
-            new OptList ("-pertr",17,4, 0, "Pertainyms"),
-            new OptList ("-domnr",21,4, 2, "Domain"),
-            new OptList ("-domtr",22,4, 3, "Domain Terms"),
-            new OptList ("-famlr",24,4, 4, "Familiarity"),
-            new OptList ("-grepr",30,4, 5, "Grep"),
-            new OptList ("-over",31,0, -1, "Overview"),
+            new OptList ("-synsa",  SIMPTR, ADJ, 0, "Similarity"),
+            new OptList ("-antsa",  ANTPTR, ADJ, 1, "Antonyms"),
+            new OptList ("-perta", PERTPTR, ADJ, 0, "Pertainyms"),
+            new OptList ("-attra", ATTRIBUTE, ADJ, 2, "Attributes"),
+            new OptList ("-domna", CLASSIFICATION, ADJ, 3, "Domain"),
+            new OptList ("-domta", CLASS, ADJ, 4, "Domain Terms"),
+            new OptList ("-famla", FREQ, ADJ, 5, "Familiarity"),
+            new OptList ("-grepa", WNGREP, ADJ, 6, "Grep"),
+            new OptList ("-synsn",  HYPERPTR, NOUN, 0, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
+            new OptList ("-antsn",  ANTPTR, NOUN, 2, "Antonyms"),
+            new OptList ("-coorn", COORDS, NOUN, 3, "Coordinate Terms (sisters)"),
+            new OptList ("-hypen",-HYPERPTR, NOUN, 4, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
+            new OptList ("-hypon", HYPOPTR, NOUN, 5, "Hyponyms"),
+            new OptList ("-treen",-HYPOPTR, NOUN, 6, "Hyponyms"),
+            new OptList ("-holon", HOLONYM, NOUN, 7, "Holonyms"),
+            new OptList ("-sprtn", ISPARTPTR, NOUN, 7, "Part Holonyms"),
+            new OptList ("-smemn", ISMEMBERPTR, NOUN, 7, "Member Holonyms"),
+            new OptList ("-ssubn", ISSTUFFPTR, NOUN, 7, "Substance Holonyms"),
+            new OptList ("-hholn",-HHOLONYM, NOUN, 8, "Holonyms"),
+            new OptList ("-meron", MERONYM, NOUN, 9, "Meronyms"),
+            new OptList ("-subsn", HASSTUFFPTR, NOUN, 9, "Substance Meronyms"),
+            new OptList ("-partn", HASPARTPTR, NOUN, 9, "Part Meronyms"),
+            new OptList ("-membn",  HASMEMBERPTR, NOUN, 9, "Member Meronyms"),
+            new OptList ("-hmern",-HMERONYM, NOUN, 10, "Meronyms"),
+            new OptList ("-nomnn", DERIVATION, NOUN, 11, "Derived Forms"),
+            new OptList ("-derin", DERIVATION, NOUN, 11, "Derived Forms"),
+            new OptList ("-domnn", CLASSIFICATION, NOUN, 13, "Domain"),
+            new OptList ("-domtn", CLASS, NOUN, 14, "Domain Terms"),
+            new OptList ("-attrn", ATTRIBUTE, NOUN, 12, "Attributes"),
+            new OptList ("-famln", FREQ, NOUN, 15, "Familiarity"),
+            new OptList ("-grepn", WNGREP, NOUN, 16, "Grep"),
+            new OptList ("-synsv",  HYPERPTR, VERB, 0, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
+            new OptList ("-simsv", RELATIVES, VERB, 1, "Synonyms (Grouped by Similarity of Meaning)"),
+            new OptList ("-antsv", ANTPTR, VERB, 2, "Antonyms"),
+            new OptList ("-coorv", COORDS, VERB, 3, "Coordinate Terms (sisters)"),
+            new OptList ("-hypev",-HYPERPTR, VERB, 4, "Synonyms/Hypernyms (Ordered by Estimated Frequency)"),
+            new OptList ("-hypov", HYPOPTR, VERB, 5, "Troponyms (hyponyms)"),
+            new OptList ("-treev", -HYPOPTR, VERB, 5, "Troponyms (hyponyms)"),
+            new OptList ("-tropv", -HYPOPTR, VERB, 5, "Troponyms (hyponyms)"),
+            new OptList ("-entav", ENTAILPTR, VERB, 6, "Entailment"),
+            new OptList ("-causv",CAUSETO, VERB, 7, "'Cause To'"),
+            new OptList ("-nomnv",DERIVATION, VERB, 8, "Derived Forms"),
+            new OptList ("-deriv",DERIVATION, VERB, 8, "Derived Forms"),
+            new OptList ("-domnv",CLASSIFICATION, VERB, 10, "Domain"),
+            new OptList ("-domtv",CLASS, VERB, 11, "Domain Terms"),
+            new OptList ("-framv",FRAMES, VERB, 9, "Sample Sentences"),
+            new OptList ("-famlv",FREQ, VERB, 12, "Familiarity"),
+            new OptList ("-grepv",WNGREP, VERB, 13, "Grep"),
+            new OptList ("-synsr",SYNS, ADV, 0, "Synonyms"),
+            new OptList ("-antsr", ANTPTR, ADV, 1, "Antonyms"),
+            new OptList ("-pertr",PERTPTR, ADV, 0, "Pertainyms"),
+            new OptList ("-domnr",CLASSIFICATION, ADV, 2, "Domain"),
+            new OptList ("-domtr",CLASS, ADV, 3, "Domain Terms"),
+            new OptList ("-famlr",FREQ, ADV, 4, "Familiarity"),
+            new OptList ("-grepr",WNGREP, ADV, 5, "Grep"),
+            new OptList ("-over",OVERVIEW, ALL_POS, -1, "Overview"),
         };
 
 
@@ -564,10 +564,10 @@ namespace AED_WN_CSharp
 
         /// <summary>
         /// Generic compact formatter. Only trace entries whose depth list holds one value per
-        /// synset are written; entries where the two counts differ are skipped. word_type receives
+        /// synset are written; entries where the two counts differ are skipped. search receives
         /// the absolute search code from do_search.
         /// </summary>
-        private static List<string> output_other_list(List<FindInfo> info, int word_type)
+        private static List<string> output_other_list(List<FindInfo> info, int search)
         {
             List<string> finalList = new List<string>();
             for (int i = 0; i < info.Count(); ++i)
@@ -587,9 +587,9 @@ namespace AED_WN_CSharp
                                         result += ", ";
                                     result += info[i].tracePtrsList[j][k].synset_output_data[p].words[l];
                                 }
-                                // A word_type equal to VERB (2) ends each synset with " < ". Any
+                                // A search equal to HYPERPTR ends each synset with " < ". Any
                                 // other value uses seperator, which do_search trims from the end.
-                                if(word_type == VERB)
+                                if(search == HYPERPTR)
                                 {
                                     result += " < ";
                                 }
@@ -1160,18 +1160,18 @@ namespace AED_WN_CSharp
                 // Each "\n\n" marks a separate path from the top. With more than one path, each
                 // gets a Roman label; for example, depths 1,2,3,1,2 over A to E give "i) A < B <
                 // C" and "ii) D < E". Empty pieces are dropped.
-                string[] chunkAddNewLines = chunk.Split(new string[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
-                if(chunkAddNewLines.Count() > 1)
+                string[] paths = chunk.Split(new string[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
+                if(paths.Count() > 1)
                 {
                     chunk = "";
-                    for(int j = 0; j < chunkAddNewLines.Count(); ++j)
+                    for(int j = 0; j < paths.Count(); ++j)
                     {
                         string terminate = "";
-                        if(j < chunkAddNewLines.Count() - 1)
+                        if(j < paths.Count() - 1)
                         {
                             terminate = "\n";
                         }
-                        chunk += ToRoman(j + 1).ToLower() + ") " + chunkAddNewLines[j] + terminate;
+                        chunk += ToRoman(j + 1).ToLower() + ") " + paths[j] + terminate;
                     }
                 }
                 final.Add(chunk);
@@ -1202,7 +1202,6 @@ namespace AED_WN_CSharp
             // returns null or an empty string. Each pass looks that form up, formats it with
             // output_verbose and appends it under a heading naming it whenever that text is non-empty.
             string searchwordIn = morph.morphstr(searchword, pos);
-            string searchword1;
             if (!string.IsNullOrEmpty(searchwordIn))
             {
                 do
@@ -1213,9 +1212,8 @@ namespace AED_WN_CSharp
 
                     if (msg.Length > 0)
                         result += "\n" + label + " of " + partnames[pos] + " " + searchwordIn + " " + msg;
-                    searchword1 = morph.morphstr(null, pos);
-                    searchwordIn = searchword1;
-                    if (searchword1 == null)
+                    searchwordIn = morph.morphstr(null, pos);
+                    if (searchwordIn == null)
                         break;
                 } while (!string.IsNullOrEmpty(searchwordIn));
             }
@@ -1444,10 +1442,9 @@ namespace AED_WN_CSharp
             }
             searchword = wnutil.strToLower(searchword.Replace(' ', '_'));
             string searchwordIn;
-            string searchword1;
             // i runs over the part-of-speech codes 1 to 4. A zero mask means nothing is defined
             // for that part of speech, and no lines are added for the word itself.
-            for (int i = 1; i <= 4; i++)
+            for (int i = 1; i <= NUMPARTS; i++)
             {
                 ulong search = Search.is_defined(searchword, i);               
                 if (search != 0)
@@ -1475,11 +1472,10 @@ namespace AED_WN_CSharp
                                 finalList.Add(toPrint[j]);
                             }
                         }
-                        searchword1 = morph.morphstr(null, i);
-                        searchwordIn = searchword1;
-                        if (searchword1 == null)
+                        searchwordIn = morph.morphstr(null, i);
+                        if (searchwordIn == null)
                             break;
-                    } while (searchword1 != null && !string.IsNullOrEmpty(searchwordIn));
+                    } while (!string.IsNullOrEmpty(searchwordIn));
                 }
             }
             return finalList;
@@ -1494,9 +1490,8 @@ namespace AED_WN_CSharp
         {
             bool found = false;
             ulong search = Search.is_defined(searchword, dbase);
-            int searchTypeIndex = AED_searchtype;
-            if ((search & BitMask(searchTypeIndex)) > 0)
-                if (!string.IsNullOrEmpty(searchstr[searchTypeIndex].option))
+            if ((search & BitMask(AED_searchtype)) > 0)
+                if (!string.IsNullOrEmpty(searchstr[AED_searchtype].option))
                     found = true;
             return found;
 
@@ -1524,19 +1519,19 @@ namespace AED_WN_CSharp
                     // Splitting on commas, tabs and spaces yields tokens such as "-hypon" and
                     // "-treen", along with words of the help text. Empty tokens and words without
                     // a leading "-" are ignored below.
-                    string[] optList = wordform.Split(new char[] { ',', '\t', ' ' });
-                    bool data = false;
+                    string[] tokens = wordform.Split(new char[] { ',', '\t', ' ' });
+                    bool found = false;
                     if (wordform.Contains("-tree"))
                     {
                         getopt(wordform.Substring(wordform.IndexOf("-tree"), 6));
                     }
-                    for(int k = 0; k < optList.Length; ++k)
+                    for(int k = 0; k < tokens.Length; ++k)
                     {
-                        if (optList[k].IndexOf('-') == 0)
-                            if (getopt(optList[k]) != null)
-                                data = true;
+                        if (tokens[k].IndexOf('-') == 0)
+                            if (getopt(tokens[k]) != null)
+                                found = true;
                     }
-                    if (data)
+                    if (found)
                     {
                         finalList.Add(wordform);
                     }

@@ -30,16 +30,15 @@ namespace AED_WN_CSharp
                 if (mid == 0)
                 {
                     fp.Seek(0, SeekOrigin.Begin);
-                    StreamReader sr1 = new StreamReader(fp);
-                    return sr1.ReadLine();
+                    return new StreamReader(fp).ReadLine();
                 }
                 else
                 {
                     fp.Seek(mid - 1, SeekOrigin.Begin);
-                    StreamReader sr2 = new StreamReader(fp);
+                    StreamReader reader = new StreamReader(fp);
                     // read line to remove possibly incomplete one
-                    sr2.ReadLine();
-                    return sr2.ReadLine();
+                    reader.ReadLine();
+                    return reader.ReadLine();
                 }
             }
         }
