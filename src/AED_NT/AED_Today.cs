@@ -41,20 +41,20 @@ namespace AED_NT
                     // Get the start date of the vocabulary list //
                     DateTime start_time = new DateTime(br.ReadInt32(), br.ReadInt32(), br.ReadInt32());
 
-                    // Count the word-pick times //
-                    int sampleTime = br.ReadInt32();
+                    // Get the number of words //
+                    int wordCount = br.ReadInt32();
 
                     // Get the number of time from the start to now //
                     deltaTime = now - start_time;
-                    int wordIndex = (int)deltaTime.TotalDays % sampleTime;
+                    int wordIndex = (int)deltaTime.TotalDays % wordCount;
 
                     // Create an array to store the word offsets //
-                    var randomIndex = new int[sampleTime];
+                    var wordOffsets = new int[wordCount];
 
                     // Read the offset of each picked word //
-                    for (int i = 0; i < sampleTime; i++)
+                    for (int i = 0; i < wordCount; i++)
                     {
-                        randomIndex[i] = br.ReadInt32();
+                        wordOffsets[i] = br.ReadInt32();
                     }
 
                     int init_pos = (int)br.BaseStream.Position;
@@ -68,9 +68,9 @@ namespace AED_NT
                         int index = wordIndex - i;
                         if (index < 0)
                         {
-                            index = sampleTime + index;
+                            index = wordCount + index;
                         }
-                        inFile.Position = randomIndex[index] + init_pos;
+                        inFile.Position = wordOffsets[index] + init_pos;
                         if (i == 0)
                         {
                             TodayWord = br.ReadString();

@@ -51,7 +51,7 @@ namespace AED_WN_CSharp
 
         public void LoadData()
         {
-            for (int pos = 1; pos <= 4; pos++)
+            for (int pos = 1; pos <= WordNet.NUMPARTS; pos++)
                 indexStreams[pos] = wnutil.fopen(WordNet.INDEXFILE + wnglobal_stat.wnglobal.partnames[pos]).Result;
         }
 
@@ -67,7 +67,7 @@ namespace AED_WN_CSharp
             List<string> prefixed = new List<string>(), bases = new List<string>();
             lock (indexStreams)
             {
-                for (int pos = 1; pos <= 4; pos++)
+                for (int pos = 1; pos <= WordNet.NUMPARTS; pos++)
                 {
                     int found = 0;
                     foreach (string line in ReadLines(indexStreams[pos], Seek(indexStreams[pos], key)))
@@ -81,7 +81,7 @@ namespace AED_WN_CSharp
                     }
                 }
                 // morph keeps its state between calls, so lookups must not interleave
-                for (int pos = 1; pos <= 4; pos++)
+                for (int pos = 1; pos <= WordNet.NUMPARTS; pos++)
                     for (string form = morph.morphstr(key, pos); !string.IsNullOrEmpty(form); form = morph.morphstr(null, pos))
                         bases.Add(form);
             }
@@ -148,7 +148,7 @@ namespace AED_WN_CSharp
             string key = word.ToLower().Replace(' ', '_');
             overviews = new List<WordOverview>();
             overviewForms = new List<string>();
-            for (int pos = 1; pos <= 4; pos++)
+            for (int pos = 1; pos <= WordNet.NUMPARTS; pos++)
             {
                 string form = key;
                 string irregular = null;

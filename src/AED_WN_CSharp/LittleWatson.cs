@@ -49,7 +49,7 @@ namespace AED_WN_CSharp
                 // .Result blocks until the save completes, so the report is written before the
                 // caller continues (the save runs off the UI thread, whose context it would otherwise
                 // wait for); any failure is swallowed, so reporting never throws.
-                bool result = System.Threading.Tasks.Task.Run(() => Win8StorageHelper.SaveData(filename, folder, errormessage)).Result;
+                _ = System.Threading.Tasks.Task.Run(() => Win8StorageHelper.SaveData(filename, folder, errormessage)).Result;
             }
             catch (Exception) { }
         }
