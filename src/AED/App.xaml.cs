@@ -182,7 +182,7 @@ namespace AED
         {
             try
             {
-                var sigFile = await Windows.Storage.ApplicationData.Current.LocalFolder.CreateFileAsync(firstLaunchSigPath,
+                await Windows.Storage.ApplicationData.Current.LocalFolder.CreateFileAsync(firstLaunchSigPath,
                   CreationCollisionOption.FailIfExists);
 
                 return true;

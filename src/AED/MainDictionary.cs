@@ -99,7 +99,7 @@ namespace AED
                 PictureModel photo = new PictureModel();
                 photo.Link = "http://upload.wikimedia.org/wikipedia/commons/" + data[i++];
                 photo.Caption = data[i];
-                photo.Index = (int)i / 2;
+                photo.Index = i / 2;
                 PictureResult.Add(photo);
                 
             }
@@ -438,7 +438,6 @@ namespace AED
                 }
             }
 
-            int a = renderResult.Count;
             addToRecent = false;
             EtyRenderResult = new List<EtymologyRenderModel>();
             PictureResult = new List<PictureModel>();

@@ -58,8 +58,7 @@ namespace AED
             DataPackageView dataPackageView = Clipboard.GetContent();
             if (dataPackageView.Contains(StandardDataFormats.Text))
             {
-                string clipboardText = "";
-                clipboardText = await dataPackageView.GetTextAsync();
+                string clipboardText = await dataPackageView.GetTextAsync();
                 await Update_SearchText_SearchList(clipboardText);
             }
             else
@@ -155,7 +154,6 @@ namespace AED
             }
             catch (System.UnauthorizedAccessException unAuthEx)
             {
-                new MessageDialog("Init");
                 MessageDialog dialog = new MessageDialog("Try to delete the following registry key from regedit:\nHKEY_CURRENT_USER\\Software\\Microsoft\\Speech\\CurrentUserLexicon\n\nFor more information, please refer to Microsoft Support.", "Oops, something went wrong with speech synthesizer");
                 dialog.Commands.Add(new UICommand("Go to Microsoft Support", (IUICommand) => { Windows.System.Launcher.LaunchUriAsync(new Uri("https://support.microsoft.com/en-us/help/3000734/development-of-speech-synthesis-markup-language-ssml-is-discontinued")); }));
                 dialog.Commands.Add(new UICommand("Close"));
@@ -193,9 +191,6 @@ namespace AED
             }
         }
 
-        /**********************
-        * SUB *
-        ***********************/
         private async void Delete_Button_Click(object sender, RoutedEventArgs e)
         {
             //it must be (recentX or favoriteX) string format
@@ -203,9 +198,9 @@ namespace AED
             RecentFavorite recentFavorite = (tag.ToCharArray()[0] == 'r') ? RecentFavorite.Recent : RecentFavorite.Favorite;
             int button_id = Convert.ToInt16(tag.Substring(1,1));
 
-            ListView listView = new ListView();
+            ListView listView;
             MainDictionary.AEDListStore aedListStore;
-            string listName="";
+            string listName;
             bool updated = false;
             switch (recentFavorite)
             {

@@ -64,9 +64,9 @@ namespace AED
         {
             squareAdsGrid.Children.Remove(horizontalAds);
             horizontalAds = null;
-            SquareAdsRow.Height = new GridLength(0);
-            SquareAdsWhiteSpace.Height = new GridLength(0);
-            SquareAdsRemoveRow.Height = new GridLength(0);
+            SquareAdsRow.Height = zeroGridLength;
+            SquareAdsWhiteSpace.Height = zeroGridLength;
+            SquareAdsRemoveRow.Height = zeroGridLength;
         }
 
         private void enableVerticalAds()
@@ -95,7 +95,7 @@ namespace AED
             verticalAds = null;
             if (hideAdsColumn)
             {
-                adsCol.Width = new GridLength(0);
+                adsCol.Width = columnZeroWidth;
             }
         }
 
@@ -116,8 +116,6 @@ namespace AED
 
         private void DefinitionTextBlock_PointerMoved(object sender, PointerRoutedEventArgs e)
         {
-            var currentPoint = e.GetCurrentPoint((TextBlock)sender);
-            var current = currentPoint.Position;
         }
 
         private void Add_History(SenseCondenseModel selectedSense)
@@ -188,7 +186,7 @@ namespace AED
                 });
         }
 
-        private void TextBlock_Tapped_1(object sender, TappedRoutedEventArgs e)
+        private void AEDSmallTitleText_Tapped(object sender, TappedRoutedEventArgs e)
         {
             e.Handled = true;
             updateLiveTile();
@@ -240,7 +238,6 @@ namespace AED
             squareContent.Image.Src = "ms-appx:///Assets/icon-150.png";
 
             tileContent.SquareContent = squareContent;
-            var tileXml = tileContent.GetXml().GetXml();
 
             var wideTileNotification = tileContent.CreateNotification();
             TileUpdateManager.CreateTileUpdaterForApplication().Update(wideTileNotification);
@@ -348,15 +345,13 @@ namespace AED
                 {
                     favList.SelectedIndex = -1;
 
-                    ListViewItem pressedItem = recentFavClicked;
-                    ((ListViewItem)pressedItem).Opacity = 1;
+                    recentFavClicked.Opacity = 1;
                 }
                 else
                 {
                     recentList.SelectedIndex = -1;
 
-                    ListViewItem pressedItem = recentFavClicked;
-                    ((ListViewItem)pressedItem).Opacity = 1;
+                    recentFavClicked.Opacity = 1;
                 }
 
                 String searchWord = (String)e.ClickedItem;
@@ -462,7 +457,7 @@ namespace AED
 
                     foreach (object item in currentList.SelectedItems)
                     {
-                        int index = currentList.Items.IndexOf((object)item);
+                        int index = currentList.Items.IndexOf(item);
                         delClassList.Add(new recentClass(index, 0));
                     }
 
@@ -509,19 +504,17 @@ namespace AED
                 case "favRemoveCurrent":
                     currentList = favList;
 
-                    List<string> emailSourceL = new List<string>();
-                    List<string> emailSourceD = new List<string>();
+                    List<string> selectedWords = new List<string>();
 
                     foreach (object item in currentList.SelectedItems)
                     {
-                        int index = currentList.Items.IndexOf((object)item);
-                        emailSourceL.Add(App.Dictionary.favListStore.WordList[index]);
-                        emailSourceD.Add(App.Dictionary.favListStore.DefList[index]);
+                        int index = currentList.Items.IndexOf(item);
+                        selectedWords.Add(App.Dictionary.favListStore.WordList[index]);
                     }
 
-                    for (int i = 0; i < emailSourceL.Count; i++)
+                    for (int i = 0; i < selectedWords.Count; i++)
                     {
-                        App.Dictionary.favListStore.Remove_List(emailSourceL[i], -1);
+                        App.Dictionary.favListStore.Remove_List(selectedWords[i], -1);
                     }
 
 
@@ -547,7 +540,7 @@ namespace AED
                 List<favClass> changeClassList = new List<favClass>();
                 foreach (object item in favList.SelectedItems)
                 {
-                    int index = favList.Items.IndexOf((object)item);
+                    int index = favList.Items.IndexOf(item);
                     changeClassList.Add(new favClass(index));
 
                 }
@@ -664,7 +657,6 @@ namespace AED
 
             if (int_index < App.Dictionary.PictureResult.Count)
                 App.Dictionary.PictureResult[int_index].CaptionVisibility = Visibility.Visible;
-            double nowVerticalOffset = definitionScrollViewer.VerticalOffset;
         }
 
         private void picUpBttn_Tap(object sender, TappedRoutedEventArgs e)
@@ -829,7 +821,7 @@ namespace AED
                     disableVerticalAds();
                 if (horizontalAds != null)
                     disableHorizontalAds();
-                adsCol.Width = new GridLength(0);
+                adsCol.Width = columnZeroWidth;
 
                 ApplicationDataContainer localSettings = ApplicationData.Current.LocalSettings;
                 localSettings.Values["firstTimeRemoveAds"] = true;

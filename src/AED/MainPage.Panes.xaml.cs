@@ -44,7 +44,7 @@ namespace AED
             eventArgs.Request.ApplicationCommands.Add(aboutCommand);
         }
 
-        private void Timer_Tick(object d, object e) {
+        private void aboutPopup_Closed(object d, object e) {
             this.AEDAdVerticalBannerGrid.Visibility = Visibility.Visible;
             
         }
@@ -162,9 +162,8 @@ namespace AED
             {
                 //only check mouse double click
                 Point currentPoint = e.GetCurrentPoint(this).Position;
-                Point newPoint = new Point(currentPoint.X, currentPoint.Y);
-                if (Math.Abs(newPoint.X - pPoint.X) < 2 &&
-                    Math.Abs(newPoint.Y - pPoint.Y) < 2)
+                if (Math.Abs(currentPoint.X - pPoint.X) < 2 &&
+                    Math.Abs(currentPoint.Y - pPoint.Y) < 2)
                 {
                     //nothing
                 }
@@ -239,9 +238,7 @@ namespace AED
                 firstCommand = null;
             }
 
-            MessageDialog msgDia = new MessageDialog("Init");
-
-            msgDia = new MessageDialog("Please install " + language_key + " language pack from " + installString + ". If " + language_name + " is not available from the Languages list, install it from \"Add a language\" menu. When " + language_name + " becomes available in the Languages list, tap on " + language_name + " > " + downloadString + ".", language_key + " voice synthesizer not found");
+            MessageDialog msgDia = new MessageDialog("Please install " + language_key + " language pack from " + installString + ". If " + language_name + " is not available from the Languages list, install it from \"Add a language\" menu. When " + language_name + " becomes available in the Languages list, tap on " + language_name + " > " + downloadString + ".", language_key + " voice synthesizer not found");
             if (firstCommand != null) msgDia.Commands.Add(new UICommand("Show Settings Pane", firstCommand));
             msgDia.Commands.Add(new UICommand("Close"));
 
@@ -255,7 +252,7 @@ namespace AED
             });
         }
 
-        private async void onSynthesizeStatus(Windows.Foundation.IAsyncOperation<SpeechSynthesisStream> asyncStreamInfo, AsyncStatus status)
+        private async void Update_SearchList(Windows.Foundation.IAsyncOperation<SpeechSynthesisStream> asyncStreamInfo, AsyncStatus status)
         {
             if (isUsingSearchPane == false)
             {

@@ -139,7 +139,7 @@ namespace AED
             }
             else
             {
-                PronunRow.Height = new GridLength(0);
+                PronunRow.Height = zeroGridLength;
             }
         }
 
@@ -174,37 +174,32 @@ namespace AED
         /// </summary>
         private void Update_SearchResult(string text, int resultCount)
         {
-            Stopwatch stopwatch = new Stopwatch();
-            stopwatch.Start();
             if (App.Dictionary.isSearchStringBusy)
             {
                 App.Dictionary.SearchString_Action.Cancel();
                 App.Dictionary.SearchString_CompletedSet.WaitOne();
             }
-            var filtered = text;
-            filtered = filtered.Trim();
+            var filtered = text.Trim();
             App.PreviousSearch = filtered;
-            int regainConnection = 0;
+            int searched = 0;
             int fail = 0;
-            while (regainConnection == 0 && fail < 3)
+            while (searched == 0 && fail < 3)
             {
                 try
                 {
                     fail++;
                     App.Dictionary.SearchSense(filtered, resultCount);
-                    regainConnection++;
+                    searched++;
                 }
                 catch 
                 {
                 }
             }
-            stopwatch.Stop();
-            stopwatch.Reset();
         }
 
         private async void Dictionary_SearchString_CompletedEvent(AsyncStatus status)
         {
-            onSynthesizeStatus(null, status); // fills searchList from App.Dictionary.SenseResult
+            Update_SearchList(null, status);
         }
 
 
@@ -598,8 +593,7 @@ namespace AED
             {
                 bool isDefinition = tb.Name == "WordsTextBlock";
                 char[] sb = tb.Text.ToCharArray();
-                int m_start = 0;
-                m_start = tb.SelectionStart.Offset - 2;
+                int m_start = tb.SelectionStart.Offset - 2;
                 while (m_start >= 0 && (isDefinition ? IsTextNotContainBSC(sb[m_start]) : char.IsLetterOrDigit(sb[m_start])))
                 {
                     m_start--;
@@ -619,8 +613,7 @@ namespace AED
                     m_start++;
                 }
 
-                int end = m_start;
-                return new [] { m_end, end };
+                return new [] { m_end, m_start };
             }
 
             return null;

@@ -71,7 +71,7 @@ namespace AED
             Update_Orientation();
 
             //handle windows size changed when rendering size is small
-            Window.Current.SizeChanged += Current_SizeChanged; ;
+            Window.Current.SizeChanged += Current_SizeChanged;
 
             Window.Current.Activated += Current_Activated;
 
@@ -82,11 +82,11 @@ namespace AED
             definitionTabSymbol.Tag = definitionTabText.Tag = definitionTabGrid.Tag = first_column.definition;
             relationTabSymbol.Tag = relationTabText.Tag = relationTabGrid.Tag = first_column.relation;
 
-            App.Dictionary.dataLoadedEvent += Dictionary_dataLoadedEvent; ;
+            App.Dictionary.dataLoadedEvent += Dictionary_dataLoadedEvent;
 
 
-            defCol.Width = new GridLength(0);
-            relatedCol.Width = new GridLength(0);
+            defCol.Width = columnZeroWidth;
+            relatedCol.Width = columnZeroWidth;
 
             AED_column[0] = defCol;
             AED_column[1] = relatedCol;
@@ -109,7 +109,7 @@ namespace AED
             }
 
 
-            App.Dictionary.SearchString_CompletedEvent += Dictionary_SearchString_CompletedEvent; ;
+            App.Dictionary.SearchString_CompletedEvent += Dictionary_SearchString_CompletedEvent;
             Register_AboutPage();
 
 
@@ -119,7 +119,7 @@ namespace AED
             inputPane.Hiding += inputpane_Hiding;
 
             searchTextBox.AddHandler(TappedEvent, new TappedEventHandler(searchTextBox_Tapped), true);
-            AEDSmallTitleText.AddHandler(TappedEvent, new TappedEventHandler(TextBlock_Tapped_1), true);
+            AEDSmallTitleText.AddHandler(TappedEvent, new TappedEventHandler(AEDSmallTitleText_Tapped), true);
 
             SearchPane searchPane = SearchPane.GetForCurrentView();
             searchPane.SearchHistoryEnabled = false;
@@ -186,7 +186,6 @@ namespace AED
         {
 
             Rect windownow = Window.Current.Bounds;
-            double height = windownow.Height;
             double width = windownow.Width;
 
             windowsSnapped = windownow.Width <= phone_width;
@@ -433,8 +432,8 @@ namespace AED
             aboutPopup.Width = optionsPage.Width;
             aboutPopup.Height = optionsPage.Height;
 
-            aboutPopup.Closed -= Timer_Tick;
-            aboutPopup.Closed += Timer_Tick; // shows the ad banner again
+            aboutPopup.Closed -= aboutPopup_Closed;
+            aboutPopup.Closed += aboutPopup_Closed; // shows the ad banner again
             Window.Current.Activated -= windowActivated;
             Window.Current.Activated += windowActivated;
 
